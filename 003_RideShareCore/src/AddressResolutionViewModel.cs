@@ -4,8 +4,9 @@ using System.Linq;
 using Newtonsoft.Json;
 
 using ReactiveUI;
+using System.Reactive;
 
-using LanreLix.Core.LanreLixSDK;
+using LanreLix.Core;
 
 using RideShare.Core.API;
 using RideShare.Core.Models;
@@ -14,7 +15,7 @@ namespace RideShare.Core
 {
     public class AddressResolutionViewModel : ReactiveObject
     {
-        public ReactiveCommand ClearSearchCommand = new ReactiveCommand();
+        public ReactiveCommand<object, Unit> ClearSearchCommand;
         private string _searchTerms;
 
         public Location SearchLocation;
@@ -40,7 +41,7 @@ namespace RideShare.Core
 
         public AddressResolutionViewModel()
         {
-            this.ClearSearchCommand.Subscribe(s => this.SearchTerms = string.Empty);
+            this.ClearSearchCommand = ReactiveCommand.Create<object>(s => this.SearchTerms = string.Empty);
         }
 
         public void AutoComplete()

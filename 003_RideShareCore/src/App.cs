@@ -1,12 +1,11 @@
 using System.Diagnostics;
 using ReactiveUI;
-using ReactiveUI.Legacy;
+using Splat;
 using System;
 using System.Globalization;
 using System.Collections.Generic;
 using LanreLix.Core;
 using Akavache;
-using LanreLix.Models;
 using System.Reactive.Subjects;
 using System.Reactive.Linq;
 using System.Linq;
@@ -68,7 +67,7 @@ namespace RideShare.Core
 			get {
 				if (_adjust == null) {
 					try {
-						_adjust = RxApp.DependencyResolver.GetService<IAdjustWrapper> ();
+						_adjust = Locator.Current.GetService<IAdjustWrapper> ();
 					} catch (Exception ex) {
 						// A failed resolution leaves the field null, so resolution is tried again
 						// on the next access.
@@ -107,7 +106,8 @@ namespace RideShare.Core
 
 		public async void CancelRide ()
 		{
-			CurrentRide.EndRide ();
+			if (CurrentRide != null)
+				CurrentRide.EndRide ();
 			CurrentRide = null;
 		}
 
@@ -388,11 +388,11 @@ namespace RideShare.Core
 			}
 		}
 
-		public void SendGAEvent (string category, string action, string label, double? value)
+		public void SendGAEvent (string category, string action, string label = "", double? value = null)
 		{
 			if (GoogleAnalyticsInstance == null)
 				try {
-					GoogleAnalyticsInstance = RxApp.DependencyResolver.GetService<IGoogleAnalyticsInterface> ();
+					GoogleAnalyticsInstance = Locator.Current.GetService<IGoogleAnalyticsInterface> ();
 				} catch (Exception ex) {
 					LanreLixSDK.Logger.Error ("Could not instantiate GoogleAnalytics on Core: {0}", ex, ex.Message);
 					return;

@@ -1,6 +1,7 @@
 using System;
 using Akavache;
 using ReactiveUI;
+using System.Reactive;
 
 using RideShare.Core.Models;
 
@@ -66,10 +67,10 @@ namespace RideShare.Core {
     /// <summary>
     /// Apply is subscribed once in the constructor, so each execution sends at most one request.
     /// </summary>
-    public ReactiveCommand ApplyCommand = new ReactiveCommand();
+    public ReactiveCommand<object, Unit> ApplyCommand;
 
     public BecomeADriverViewModel() {
-      ApplyCommand.Subscribe(Apply);
+      ApplyCommand = ReactiveCommand.Create<object>(Apply);
     }
 
     public string CarInfo {

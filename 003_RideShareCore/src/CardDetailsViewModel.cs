@@ -1,5 +1,6 @@
 using System;
 using ReactiveUI;
+using System.Reactive;
 using RideShare.Core.API;
 using RideShare.Core.Models;
 
@@ -17,8 +18,8 @@ namespace RideShare.Core
 		bool _isNotDefault;
 		string cardHash;
 
-		public ReactiveCommand MakeDefaultCommand = new ReactiveCommand ();
-		public ReactiveCommand RemoveCardCommand = new ReactiveCommand ();
+		public ReactiveCommand<object, Unit> MakeDefaultCommand;
+		public ReactiveCommand<object, Unit> RemoveCardCommand;
 
 		public CardDetailsViewModel (CreditCard creditCard)
 		{
@@ -28,11 +29,11 @@ namespace RideShare.Core
 			this.Brand = creditCard.Brand;
 			this.cardHash = creditCard.Hash;
 
-			this.MakeDefaultCommand.Subscribe (x => {
+			this.MakeDefaultCommand = ReactiveCommand.Create<object> (x => {
 				this.MakeDefault();
 			});
 
-			this.RemoveCardCommand.Subscribe (x => {
+			this.RemoveCardCommand = ReactiveCommand.Create<object> (x => {
 				this.RemoveCard();
 			});
 

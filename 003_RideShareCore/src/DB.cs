@@ -1,6 +1,6 @@
 using SQLite.Net;
 using SQLite.Net.Interop;
-using ReactiveUI;
+using Splat;
 using RideShare.Core.Models;
 
 namespace RideShare.Core
@@ -33,7 +33,7 @@ namespace RideShare.Core
                     // while it is still null.
                     if (DBPlatform == null)
                     {
-                        DBPlatform = RxApp.DependencyResolver.GetService<ISQLitePlatform>();
+                        DBPlatform = Locator.Current.GetService<ISQLitePlatform>();
                     }
 
                     // The path is read once here, so AppSettings.SQLiteDatabasePath must be set

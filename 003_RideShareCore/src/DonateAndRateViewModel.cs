@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using ReactiveUI;
+using System.Reactive;
 using System.Collections.Generic;
 using System.Globalization;
 using RideShare.Core.API;
@@ -30,10 +31,10 @@ namespace RideShare.Core
 		{
 			this.Rating = 5.0f;
 
-			this.IncreaseDonationCommand.Subscribe (this.IncreaseDonation);
-			this.DecreaseDonationCommand.Subscribe (this.DecreaseDonation);
-			this.SendDonationCommand.Subscribe (this.SendDonation);
-			this.InfoCommand.Subscribe (this.ShowInfo);
+			this.IncreaseDonationCommand = ReactiveCommand.Create<object> (this.IncreaseDonation);
+			this.DecreaseDonationCommand = ReactiveCommand.Create<object> (this.DecreaseDonation);
+			this.SendDonationCommand = ReactiveCommand.Create<object> (this.SendDonation);
+			this.InfoCommand = ReactiveCommand.Create<object> (this.ShowInfo);
 
 			// Driver and amount come from the live ride when there is one, otherwise from
 			// App.Instance.PendingDonation, which must then be non-null.
@@ -109,10 +110,10 @@ namespace RideShare.Core
 			set { this.RaiseAndSetIfChanged (ref this._rating, value); }
 		}
 
-		public ReactiveCommand SendDonationCommand = new ReactiveCommand ();
-		public ReactiveCommand IncreaseDonationCommand = new ReactiveCommand ();
-		public ReactiveCommand DecreaseDonationCommand = new ReactiveCommand ();
-		public ReactiveCommand InfoCommand = new ReactiveCommand ();
+		public ReactiveCommand<object, Unit> SendDonationCommand;
+		public ReactiveCommand<object, Unit> IncreaseDonationCommand;
+		public ReactiveCommand<object, Unit> DecreaseDonationCommand;
+		public ReactiveCommand<object, Unit> InfoCommand;
 
 
 		public List<CreditCard> CreditCardList { get; set; }

@@ -1,6 +1,7 @@
 using System;
-using Logger = LanreLix.Core.LanreLixSDK.Logger;
 using ReactiveUI;
+using Splat;
+using System.Reactive;
 using System.Reactive.Linq;
 using RideShare.Core.Models;
 using RideShare.Core.API;
@@ -12,6 +13,7 @@ namespace RideShare.Core
 	[DataContract]
 	public class DriverHomeViewModel : ReactiveObject
 	{
+		static LanreLix.Logger.ILogger Logger { get { return LanreLix.Core.LanreLixSDK.Logger; } }
 		private int _remainingTime; 
 		private ObservableAsPropertyHelper<string> _arrivalTime = ObservableAsPropertyHelper<string>.Default(string.Empty);
 
@@ -21,8 +23,8 @@ namespace RideShare.Core
 		private System.Threading.Timer RideAcceptTimer;
 
 		public List<NearestDriversJsonEntity> NearestDrivers;
-		public ReactiveCommand FindNearestDriversCommand;
-		public ReactiveCommand AcceptRideCommand;
+		public ReactiveCommand<object, Unit> FindNearestDriversCommand;
+		public ReactiveCommand<object, Unit> AcceptRideCommand;
 
 		public event EventHandler<EventArgs> NearestDriversEvent;
 		public event EventHandler<EventArgs> RemainingTimeChanged;
@@ -33,23 +35,20 @@ namespace RideShare.Core
 
 		public DriverHomeViewModel ()
 		{
-			FindNearestDriversCommand = new ReactiveCommand ();
-			AcceptRideCommand = new ReactiveCommand ();
-
 			App.Instance.DriverMode.DirectionsReady += DirectionsReady;
 	
 			RemainingTime = 0;
-			soundPlayer = RxApp.DependencyResolver.GetService<ISoundPlayer>();
+			soundPlayer = Locator.Current.GetService<ISoundPlayer>();
 			soundPlayer.SetSound("beep1.wav");
 
-			AcceptRideCommand.Subscribe(AcceptRide);
+			AcceptRideCommand = ReactiveCommand.Create<object>(AcceptRide);
 
-			FindNearestDriversCommand.Subscribe(FindNearestDrivers);
+			FindNearestDriversCommand = ReactiveCommand.Create<object>(FindNearestDrivers);
 			FindNearestDriversCommand.ThrownExceptions.Subscribe(ex => Logger.Error("ReactiveUI Error on FindNearestDrivers: {0}", ex, ex.Message));
 
 			if (App.Instance.DriverMode.CurrentDirection != null)
 			{
-				_arrivalTime.Select(y => y)
+				Observable.Never<string>()
 					.ToProperty(this, x => x.ArrivalTime, out _arrivalTime, "ETA: " + App.FixETA(App.Instance.DriverMode.CurrentDirection.ArrivalTime.DurationInt).ToString ());
 			}
 		}
@@ -114,9 +113,9 @@ namespace RideShare.Core
 
 		void DirectionsReady (object sender, DirectionsEventArgs e)
 		{
-			// Each call builds a new helper from the old one and replaces _arrivalTime through the
+			// Each call builds a new helper and replaces _arrivalTime through the
 			// out parameter; the text shown is the initial value given here.
-			_arrivalTime.Select(y => y)
+			Observable.Never<string>()
 					.ToProperty(this, x => x.ArrivalTime, out _arrivalTime, string.Format("ETA: {0} minutes", App.FixETA(e.ArrivalTime.DurationInt).ToString()));
 		}
 
@@ -183,7 +182,7 @@ namespace RideShare.Core
 			RideOffer = e.RideOffer;
 
 			// Shows a placeholder until DirectionsReady supplies the ETA for this offer.
-			_arrivalTime.Select(y => y)
+			Observable.Never<string>()
 				.ToProperty(this, x => x.ArrivalTime, out _arrivalTime, "calculating...");
 
 			if (RideRequestArrived != null)

@@ -7,7 +7,7 @@ using System.Text;
 using System.Threading;
 using Akavache;
 using Newtonsoft.Json.Linq;
-using ReactiveUI;
+using Splat;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 
@@ -70,7 +70,7 @@ namespace RideShare.Core
 
             _isActive = false;
 
-            UDPClient = RxApp.DependencyResolver.GetService<IUDPClient>();
+            UDPClient = Locator.Current.GetService<IUDPClient>();
 
             FetchRidesList();
         }
@@ -110,13 +110,14 @@ namespace RideShare.Core
                 });
 
                 App.Instance.GoToView("ControlIdle", "true");
+
+                AppSettings.DriverHash = s.DriverChannelHash;
+                AppSettings.DriverUdpHash = s.UdpHash;
+
                 // Sends one position and heartbeat right away (due time 0), then every 20000 ms.
                 // The timer is only disposed in ExitDriverMode, so entering driver mode twice
                 // without exiting leaves the earlier timer running.
                 UDPKeepAliver = new Timer(UDPKeepAliverCallback, null, 0, 20000);
-
-                AppSettings.DriverHash = s.DriverChannelHash;
-                AppSettings.DriverUdpHash = s.UdpHash;
 
                 // A failure to resolve the UDP endpoint is logged and login still completes. The
                 // GPS handler may then be left unattached, so positions go out only through the
@@ -411,7 +412,7 @@ namespace RideShare.Core
             LanreLixSDK.Logger.Info("Connecting to pubnub server...");
 
 
-            Pubnub = RxApp.DependencyResolver.GetService<IPubnub>();
+            Pubnub = Locator.Current.GetService<IPubnub>();
             // Subscribe-only client: the publish key is empty, since the driver only listens on
             // its channel.
             Pubnub.SetKeys(string.Empty, AppSettings.PubnubSubscribeKey);

@@ -1,6 +1,6 @@
 using LanreLix.Core;
 using System;
-using ReactiveUI;
+using Splat;
 using System.Reactive.Linq;
 
 namespace RideShare.Core
@@ -20,7 +20,7 @@ namespace RideShare.Core
         {
             // The provider must be registered with the resolver before this service is
             // constructed, since its events are subscribed immediately.
-            _provider = RxApp.DependencyResolver.GetService <IGPSProvider>();
+            _provider = Locator.Current.GetService <IGPSProvider>();
             _provider.ELocationServicesDisabled+= LocationServiceDisabled;
             _provider.ELocationUpdated += LocationUpdated;
         }

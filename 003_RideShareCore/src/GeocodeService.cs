@@ -2,7 +2,7 @@ using RideShare.Core.Geocoding;
 using System;
 using System.Reactive;
 using System.Threading.Tasks;
-using ReactiveUI;
+using Splat;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using RideShare.Core.Models;
@@ -31,7 +31,7 @@ namespace RideShare.Core
 		/// </summary>
 		public GeocodeService()
 		{
-			adapter = RxApp.DependencyResolver.GetService<IGeocoderAdapter>();
+			adapter = Locator.Current.GetService<IGeocoderAdapter>();
 		}
 
 		#region Public

@@ -1,4 +1,4 @@
-using ReactiveUI;
+using Splat;
 using System.Reactive.Subjects;
 using System.Reactive.Linq;
 
@@ -28,7 +28,7 @@ namespace RideShare.Core
                 // A null result is not cached, so each read tries the resolver again.
                 if (_instance == null)
                 {
-                    _instance = RxApp.DependencyResolver.GetService<IHUDControls>();
+                    _instance = Locator.Current.GetService<IHUDControls>();
 
                 }
                 return (_instance);

@@ -4,8 +4,9 @@ using System.Linq;
 using Newtonsoft.Json;
 
 using ReactiveUI;
+using System.Reactive;
 
-using LanreLix.Core.LanreLixSDK;
+using LanreLix.Core;
 
 using RideShare.Core.API;
 using RideShare.Core.Models;
@@ -14,11 +15,11 @@ namespace RideShare.Core
 {
     public class HelpViewModel : ReactiveObject
     {
-        public ReactiveCommand SendLogsCommand = new ReactiveCommand();
+        public ReactiveCommand<object, Unit> SendLogsCommand;
 
         public HelpViewModel()
         {
-            this.SendLogsCommand.Subscribe(SendLogs);
+            this.SendLogsCommand = ReactiveCommand.Create<object>(SendLogs);
         }
 
         private void SendLogs(object sender)

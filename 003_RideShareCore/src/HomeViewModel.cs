@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using ReactiveUI;
+using Splat;
 using System.Reactive;
 using System.Runtime.Serialization;
 using RideShare.Core.API;
@@ -30,15 +31,15 @@ namespace RideShare.Core
 
     public Location DriverPosition;
 
-    public ReactiveCommand GeocodeLocationCommand;
-    public ReactiveCommand FindNearestDriversCommand;
-    public ReactiveCommand RefreshNearestDriversCommand;
-    public ReactiveCommand RequestRideCommand;
+    public ReactiveCommand<object, Unit> GeocodeLocationCommand;
+    public ReactiveCommand<object, Unit> FindNearestDriversCommand;
+    public ReactiveCommand<object, Unit> RefreshNearestDriversCommand;
+    public ReactiveCommand<object, Unit> RequestRideCommand;
 
-    public ReactiveCommand CancelRideCommand;
-    public ReactiveCommand CancelRideRequestCommand;
+    public ReactiveCommand<object, Unit> CancelRideCommand;
+    public ReactiveCommand<object, Unit> CancelRideRequestCommand;
 
-    public ReactiveCommand CalculateDriverArrivalCommand;
+    public ReactiveCommand<object, Unit> CalculateDriverArrivalCommand;
 
     public event EventHandler<EventArgs> NearestDriversEvent;
     public event Action<bool> ShowRequestStatus;
@@ -64,15 +65,15 @@ namespace RideShare.Core
       _statusLabel = string.Empty;
       _ETA = "calculating...";
 
-      GeocodeLocationCommand = new ReactiveCommand ();
-      FindNearestDriversCommand = new ReactiveCommand();
-      RefreshNearestDriversCommand = new ReactiveCommand();
-      RequestRideCommand = new ReactiveCommand();
-      CancelRideCommand = new ReactiveCommand();
-      CancelRideRequestCommand = new ReactiveCommand();
-      CalculateDriverArrivalCommand = new ReactiveCommand();
+      GeocodeLocationCommand = ReactiveCommand.Create<object>(GeocodeLocation);
+      FindNearestDriversCommand = ReactiveCommand.Create<object>(FindNearestDrivers);
+      RefreshNearestDriversCommand = ReactiveCommand.Create<object>(RefreshNearestDrivers);
+      RequestRideCommand = ReactiveCommand.Create<object>(RequestRide);
+      CancelRideCommand = ReactiveCommand.Create<object>(CancelRide);
+      CancelRideRequestCommand = ReactiveCommand.Create<object>(CancelRideRequest);
+      CalculateDriverArrivalCommand = ReactiveCommand.Create<object>(CalculateDriverArrival);
 
-      BackupTimer = ReactiveUI.RxApp.DependencyResolver.GetService<IPCLTimer>();
+      BackupTimer = Locator.Current.GetService<IPCLTimer>();
 
       CurrentAddress = string.Empty;
       RequestHash = string.Empty;
@@ -87,17 +88,8 @@ namespace RideShare.Core
 
       FormIsValid = this.WhenAny(x => x.AddressLabel, address => !String.IsNullOrEmpty(address.Value));
       // This replaces the command built above, so the button can only fire while AddressLabel is
-      // non-empty; the earlier instance is discarded and only this one gets the RequestRide
-      // subscription below.
-      RequestRideCommand = new ReactiveCommand(FormIsValid);
-
-      GeocodeLocationCommand.Subscribe (GeocodeLocation);
-      FindNearestDriversCommand.Subscribe (FindNearestDrivers);
-      RefreshNearestDriversCommand.Subscribe (RefreshNearestDrivers);
-      RequestRideCommand.Subscribe (RequestRide);
-      CancelRideCommand.Subscribe (CancelRide);
-      CancelRideRequestCommand.Subscribe (CancelRideRequest);
-      CalculateDriverArrivalCommand.Subscribe (CalculateDriverArrival);
+      // non-empty; the earlier instance is discarded.
+      RequestRideCommand = ReactiveCommand.Create<object>(RequestRide, FormIsValid);
 
       FindNearestDriversCommand.ThrownExceptions.Subscribe (ex => {
         LanreLix.Core.LanreLixSDK.Logger.Error("ReactiveUI Error on FindNearestDrivers: {0}", ex, ex.Message);

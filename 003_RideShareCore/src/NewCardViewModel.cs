@@ -1,6 +1,7 @@
 using RideShare.Core.API;
 using System;
 using ReactiveUI;
+using System.Reactive;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using RideShare.Core.Models;
@@ -41,9 +42,7 @@ namespace RideShare.Core
             // properties at the time of the change.
             this.FormIsValid = this.WhenAny(x => x.HolderName, x => x.CardNumber, x => x.CVV,
                                           (x, y, z) => IsValid);
-            // The second argument lets the command run again while a save is already in flight.
-            SaveNewCardCommand = new ReactiveCommand(this.FormIsValid, true);
-            SaveNewCardCommand.Subscribe(x => SaveNewCard());
+            SaveNewCardCommand = ReactiveCommand.Create<object>(x => SaveNewCard(), this.FormIsValid);
         }
            
         #region Properties
@@ -150,7 +149,7 @@ namespace RideShare.Core
         #region Commands
 
         [JsonIgnore]
-        public ReactiveCommand SaveNewCardCommand;
+        public ReactiveCommand<object, Unit> SaveNewCardCommand;
 
         #endregion
 

@@ -1,9 +1,8 @@
 using System;
 using ReactiveUI;
-using SQLite.Net;
+using System.Reactive;
 using RideShare.Core.API;
 using RideShare.Core.Models;
-using RideShare.Core.Models.Sockets;
 using LanreLix.Core;
 
 namespace RideShare.Core
@@ -19,7 +18,7 @@ namespace RideShare.Core
 		string _emailAddress;
 		IObservable<bool> FormIsValid;
 
-		public ReactiveCommand AddNewUserCommand;
+		public ReactiveCommand<object, Unit> AddNewUserCommand;
 
 		public NewUserViewModel()
 		{
@@ -60,10 +59,9 @@ namespace RideShare.Core
 				!string.IsNullOrEmpty(first.Value) && !string.IsNullOrEmpty(last.Value) && !string.IsNullOrEmpty(phone.Value) && !string.IsNullOrEmpty(email.Value));
 
 			// Command stays disabled until FormIsValid emits true.
-			this.AddNewUserCommand = new ReactiveCommand(this.FormIsValid, true);
-			this.AddNewUserCommand.Subscribe(x => {
+			this.AddNewUserCommand = ReactiveCommand.Create<object>(x => {
 				this.AddNewUser();
-			});
+			}, this.FormIsValid);
 		}
 
 		public string FirstName {

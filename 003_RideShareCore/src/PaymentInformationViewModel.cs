@@ -4,6 +4,7 @@ using RideShare.Core.Models;
 using System.Collections.Generic;
 using RideShare.Core.API;
 using ReactiveUI;
+using System.Reactive;
 using System.Globalization;
 
 namespace RideShare.Core
@@ -33,12 +34,11 @@ namespace RideShare.Core
 
         public PaymentInformationViewModel()
         {
-            // Replaced two lines later; only the command bound to FormIsValid is subscribed.
-            ApplyVoucherCodeCommand = new ReactiveCommand();
+            // Replaced two lines later by the command bound to FormIsValid.
+            ApplyVoucherCodeCommand = ReactiveCommand.Create<object>(x => ApplyVoucherCode());
             // Enables applying only while the code is non-empty.
             this.FormIsValid = this.WhenAny(x => x.VoucherCode, voucher => !String.IsNullOrEmpty(voucher.Value));
-            ApplyVoucherCodeCommand = new ReactiveCommand(this.FormIsValid, true);
-            ApplyVoucherCodeCommand.Subscribe(x => ApplyVoucherCode());
+            ApplyVoucherCodeCommand = ReactiveCommand.Create<object>(x => ApplyVoucherCode(), this.FormIsValid);
         }
 
         #endregion
@@ -91,7 +91,7 @@ namespace RideShare.Core
 
         #region Commands
 
-        public ReactiveCommand ApplyVoucherCodeCommand;
+        public ReactiveCommand<object, Unit> ApplyVoucherCodeCommand;
 
         #endregion
 

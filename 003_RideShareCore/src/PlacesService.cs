@@ -8,7 +8,6 @@ using System.Linq;
 using System.Text;
 
 using LanreLix.Core;
-using LanreLix.Core.LanreLixSDK;
 
 namespace RideShare.Core
 {
@@ -73,15 +72,14 @@ namespace RideShare.Core
 
             try
             {
-                Logger.Debug ("Calling Google Places API: {0}", this.HideApiKey (url));
+                LanreLixSDK.Logger.Debug ("Calling Google Places API: {0}", this.HideApiKey (url));
 
                 response = await httpClient.GetAsync (url);
             }
             catch (Exception e)
             {
-                // After a thrown request, response stays null, so the null branch below also
-                // reports an error: the error callback runs twice.
                 errorCallback (new RESTError (-1, e.Message, e));
+                return;
             }
 
             if (response != null && response.IsSuccessStatusCode) 
@@ -134,13 +132,14 @@ namespace RideShare.Core
 
             try
             {
-                Logger.Debug ("Calling Google Places API for details: {0}", this.HideApiKey (url));
+                LanreLixSDK.Logger.Debug ("Calling Google Places API for details: {0}", this.HideApiKey (url));
 
                 response = await httpClient.GetAsync (url);
             }
             catch (Exception e)
             {
                 errorCallback(new RESTError(-1, e.Message, e));
+                return;
             }
 
             if (response != null && response.IsSuccessStatusCode) 
@@ -190,7 +189,7 @@ namespace RideShare.Core
                 {
                     // A malformed entry is logged and skipped, so one bad result does not lose the
                     // rest of the list.
-                    Logger.Error("Error parsing Google Place search result: {0}", e, e.Message);
+                    LanreLixSDK.Logger.Error("Error parsing Google Place search result: {0}", e, e.Message);
                 }
             }
 
@@ -220,7 +219,7 @@ namespace RideShare.Core
                 }
                 catch (Exception e)
                 {
-                    Logger.Error("Error parsing Google Place search result: {0}", e, e.Message);
+                    LanreLixSDK.Logger.Error("Error parsing Google Place search result: {0}", e, e.Message);
                 }
             }
 
@@ -249,7 +248,7 @@ namespace RideShare.Core
             StringBuilder sb = new StringBuilder (url)
                 .Append ("?");
 
-            args.ForEach (a => sb.AppendFormat ("&{0}={1}", a.Key, a.Value == null ? string.Empty : Uri.EscapeDataString (a.Value)));
+            args.ToList ().ForEach (a => sb.AppendFormat ("&{0}={1}", a.Key, a.Value == null ? string.Empty : Uri.EscapeDataString (a.Value)));
 
             return sb.ToString ();
         }

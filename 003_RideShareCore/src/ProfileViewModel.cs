@@ -4,6 +4,7 @@ using RideShare.Core.Models;
 using System.Threading;
 using System.Runtime.Serialization;
 using ReactiveUI;
+using System.Reactive;
 using System.Threading.Tasks;
 
 namespace RideShare.Core
@@ -108,7 +109,7 @@ namespace RideShare.Core
         /// <summary>
         /// Created with no handlers; saving goes through Save.
         /// </summary>
-        public ReactiveCommand SaveCommand = new ReactiveCommand();
+        public ReactiveCommand<object, Unit> SaveCommand = ReactiveCommand.Create<object>(x => { });
 
         #endregion
 

@@ -1,5 +1,6 @@
 using Akavache;
 using ReactiveUI;
+using System.Reactive;
 using System;
 using System.Globalization;
 using System.Reactive.Linq;
@@ -18,7 +19,7 @@ namespace RideShare.Core {
     private string _passengerName;
     private float _rating;
     public string PassengerPicture { get; set; }
-    public ReactiveCommand SendRatingCommand = new ReactiveCommand();
+    public ReactiveCommand<object, Unit> SendRatingCommand;
 
     // Events
     public event EventHandler<EventArgs> RateSuccess;
@@ -29,7 +30,7 @@ namespace RideShare.Core {
       PassengerName = App.Instance.DriverMode.CurrentOffer.PassengerName;
       PassengerPicture = App.Instance.DriverMode.CurrentOffer.PassengerPicture;
 
-      SendRatingCommand.Subscribe(SendRating);
+      SendRatingCommand = ReactiveCommand.Create<object>(SendRating);
       // An exception thrown by the command also raises RateSuccess, so the view leaves the screen
       // just as it does on success. The current offer is not cleared on this path.
       SendRatingCommand.ThrownExceptions.Subscribe((Exception ex) => {
@@ -96,7 +97,7 @@ namespace RideShare.Core {
           }
         }, delegate {
           // Try again
-          SendRatingCommand.Execute(null);
+          SendRatingCommand.Execute(null).Subscribe();
         });
     }
   }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ReactiveUI;
+using Splat;
+using System.Reactive;
 using System.Reactive.Linq;
 using RideShare.Core.Models;
 using System.Runtime.Serialization;
@@ -18,10 +20,10 @@ namespace RideShare.Core
 		ObservableAsPropertyHelper<string> _arrivalTime;
 		ObservableAsPropertyHelper<string> _routePath;
 
-		public ReactiveCommand ArrivedCommand;
-		public ReactiveCommand StartRideCommand; 
-		public ReactiveCommand EndRideCommand; 
-		public ReactiveCommand CancelRideCommand; 
+		public ReactiveCommand<object, Unit> ArrivedCommand;
+		public ReactiveCommand<object, Unit> StartRideCommand; 
+		public ReactiveCommand<object, Unit> EndRideCommand; 
+		public ReactiveCommand<object, Unit> CancelRideCommand; 
 
 		public event EventHandler<EventArgs> ResetSlidersEvent;
 		public event EventHandler<EventArgs> ArrivedEvent;
@@ -41,10 +43,10 @@ namespace RideShare.Core
 			_arrivalTime = ObservableAsPropertyHelper<string>.Default ("(calculating)");
 			_routePath = ObservableAsPropertyHelper<string>.Default (string.Empty);
 
-			ArrivedCommand = new ReactiveCommand ();
-			StartRideCommand = new ReactiveCommand ();
-			EndRideCommand = new ReactiveCommand ();
-			CancelRideCommand = new ReactiveCommand ();
+			ArrivedCommand = ReactiveCommand.Create<object> (Arrived);
+			StartRideCommand = ReactiveCommand.Create<object> (StartRide);
+			EndRideCommand = ReactiveCommand.Create<object> (EndRide);
+			CancelRideCommand = ReactiveCommand.Create<object> (CancelRide);
 			// Subscribes to driver-mode events in the constructor, so this view model stays
 			// reachable from driver mode for as long as driver mode lives.
 			App.Instance.DriverMode.RideCanceled += RideCanceled;
@@ -52,7 +54,7 @@ namespace RideShare.Core
 
 			rideAPI = new Ride ();
 
-			soundPlayer = RxApp.DependencyResolver.GetService<ISoundPlayer> ();
+			soundPlayer = Locator.Current.GetService<ISoundPlayer> ();
 			// The sound player is loaded with the cancel alert up front, and RideCanceled plays
 			// it.
 			soundPlayer.SetSound("cancelAlert.caf");
@@ -60,12 +62,10 @@ namespace RideShare.Core
 			// If directions were already computed before this screen opened, the ETA and route are
 			// shown at once instead of waiting for the next DirectionsReady.
 			if (App.Instance.DriverMode.CurrentDirection != null) {
-				_arrivalTime = _arrivalTime.
-					Select (y => y).
+				_arrivalTime = Observable.Never<string> ().
 					ToProperty (this, x => x.ArrivalTime, string.Format("ETA: {0} minutes", App.FixETA(App.Instance.DriverMode.CurrentDirection.ArrivalTime.DurationInt).ToString()));
 				
-				_routePath = _routePath.
-					Select (y => y).
+				_routePath = Observable.Never<string> ().
 					ToProperty (this, x => x.RoutePath, App.Instance.DriverMode.CurrentDirection.ArrivalTime.RoutePolyline);
 			}
 
@@ -79,9 +79,6 @@ namespace RideShare.Core
 			}
 			set {
 				_rideOffer = value;
-				// Setting the offer also subscribes the four commands. Each set adds another set
-				// of subscriptions, so assigning the offer twice makes every command run its
-				// handler twice.
 				Ready ();
 			}
 		}
@@ -110,23 +107,17 @@ namespace RideShare.Core
 			get {
 				// Halves the stored rating, so a stored 9 shows as 4.5. This getter throws if it
 				// is read before RideOffer is set.
-				return RideOffer.PassengerRating/2;
+				return RideOffer.PassengerRating/2f;
 			}
 		}
 
 		void Ready()
 		{
-			this.ArrivedCommand.Subscribe (Arrived);
-			this.StartRideCommand.Subscribe (StartRide);
-			this.EndRideCommand.Subscribe (EndRide);
-			this.CancelRideCommand.Subscribe (CancelRide);
-
 			// Once the rider is onboard the ETA no longer applies, so the label is replaced with
 			// "Rider onboard" instead of a minute count.
 			if (RideOffer.RideStatus == "arrived" ||
 			    RideOffer.RideStatus == "started") {
-				_arrivalTime = _arrivalTime.
-					Select (y => y).
+				_arrivalTime = Observable.Never<string> ().
 					ToProperty (this, x => x.ArrivalTime, "Rider onboard");
 			}
 		}
@@ -161,14 +152,12 @@ namespace RideShare.Core
 			// the route keeps updating.
 			if (RideOffer.RideStatus != "arrived" &&
 			    RideOffer.RideStatus != "started") {
-				_arrivalTime = _arrivalTime.
-					Select (y => y).
+				_arrivalTime = Observable.Never<string> ().
 					ToProperty (this, x => x.ArrivalTime, string.Format("ETA: {0} minutes",
 																  App.FixETA(e.ArrivalTime.DurationInt).ToString()));
 			}
 
-			_routePath = _routePath.
-				Select (y => y).
+			_routePath = Observable.Never<string> ().
 				ToProperty (this, x => x.RoutePath, App.Instance.DriverMode.CurrentDirection.ArrivalTime.RoutePolyline);
 		}
 
@@ -271,11 +260,10 @@ namespace RideShare.Core
 				}
 			}, () => {
 				HUDControls.Instance.ShowPrompt ("Toll", "Do you want to add toll to this ride?", "No tolls", "Ok", () => {
-					// Only the "No tolls" branch calls DriverMode.EndRide before sending. The toll
-					// branch goes straight to SendEndRide.
 					App.Instance.DriverMode.EndRide ();
 					SendEndRide (string.Empty);
 				}, s => {
+					App.Instance.DriverMode.EndRide ();
 					SendEndRide (s);
 				});
 			});

@@ -7,7 +7,7 @@ using RideShare.Core.Models;
 using RideShare.Core.API;
 using RideShare.Core.Geocoding;
 using Rocket.Library.Common;
-using ReactiveUI;
+using Splat;
 using Akavache;
 using Newtonsoft.Json.Linq;
 using Rocket.Library.Pubnub;
@@ -100,7 +100,7 @@ namespace RideShare.Core
 		{
 			this.State = RideState.WaitingPubnubConnection;
 
-			this.Pubnub = RxApp.DependencyResolver.GetService<IPubnub>();
+			this.Pubnub = Locator.Current.GetService<IPubnub>();
 			// Only the subscribe key is set. The publish key is left empty because this class only
 			// listens.
 			this.Pubnub.SetKeys(string.Empty, AppSettings.PubnubSubscribeKey);
