@@ -18,11 +18,11 @@ namespace RideShare.Core
         /// </summary>
         public static string[] FacebookPermissions = { "public_profile", "email" };
 
-        public static readonly string ApiUrl_PRD = "https://api.carpool.example";
-        public static readonly string UDPServerIP_PRD = "position.carpool.example";
+        public static readonly string ApiUrl_PRD = System.Environment.GetEnvironmentVariable("RIDESHARE_API_URL") ?? "https://api.carpool.example";
+        public static readonly string UDPServerIP_PRD = System.Environment.GetEnvironmentVariable("RIDESHARE_UDP_SERVER") ?? "position.carpool.example";
 
-        public static readonly string ApiUrl_STG = "https://api-staging.carpool.example/";
-        public static readonly string UDPServerIP_STG = "position-staging.carpool.example";
+        public static readonly string ApiUrl_STG = System.Environment.GetEnvironmentVariable("RIDESHARE_STAGING_API_URL") ?? "https://api-staging.carpool.example/";
+        public static readonly string UDPServerIP_STG = System.Environment.GetEnvironmentVariable("RIDESHARE_STAGING_UDP_SERVER") ?? "position-staging.carpool.example";
 
         /// <summary>
         /// ApiUrl and UDPServerIP start on the production values. Assigning the _STG values

@@ -18,9 +18,10 @@ namespace RideShare.Core
         /// settings.
         /// </summary>
         static readonly Lazy<PlacesService> _Instance = new Lazy<PlacesService>(() => new PlacesService());
-        private string autocompleteUrl = "https://maps.googleapis.com/maps/api/place/autocomplete/json";
-        private string searchUrl = "https://maps.googleapis.com/maps/api/place/nearbysearch/json";
-        private string detailsUrl = "https://maps.googleapis.com/maps/api/place/details/json";
+        private static string googleApisUrl = Environment.GetEnvironmentVariable ("GOOGLE_APIS_URL") ?? "https://maps.googleapis.com/maps/api";
+        private string autocompleteUrl = googleApisUrl + "/place/autocomplete/json";
+        private string searchUrl = googleApisUrl + "/place/nearbysearch/json";
+        private string detailsUrl = googleApisUrl + "/place/details/json";
         private string apiKey = AppSettings.GooglaPlacesAPIKey;
         private int radiusInMeters = 1000;
 
