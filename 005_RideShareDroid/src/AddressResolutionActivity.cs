@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using LanreLix.Core.LanreLixSDK;
+using static LanreLix.Core.LanreLixSDK;
 using ReactiveUI;
 using RideShare.Core;
 using RideShare.Core.Models;

@@ -9,7 +9,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using LanreLix.Core.LanreLixSDK;
+using static LanreLix.Core.LanreLixSDK;
 using Java.Lang;
 using RideShare.Core;
 using RideShare.Core.Geocoding;

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using ReactiveUI.Android;
-using RideShare.Core.Services;
 using RideShare.Core;
 
 namespace RideShare.Droid

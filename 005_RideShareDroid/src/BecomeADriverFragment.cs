@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using RideShare.Core;
@@ -69,7 +68,7 @@ namespace RideShare.Droid
                 ViewModel.CarInfo = edModelCar.Text;
                 ViewModel.DriverInfo = edAbout.Text;
                 // The command takes no parameter.
-                ViewModel.ApplyCommand.Execute(null);
+                ViewModel.ApplyCommand.Execute(null).Subscribe();
             };
 
             return mainView;

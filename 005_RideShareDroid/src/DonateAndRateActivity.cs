@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -97,11 +98,11 @@ namespace RideShare.Droid
 			stars.GetDrawable(2).SetColorFilter(Color.Orange, PorterDuff.Mode.SrcAtop);
 
 			increaseDonationButton.Click += delegate {
-				ViewModel.IncreaseDonationCommand.Execute(null);
+				ViewModel.IncreaseDonationCommand.Execute(null).Subscribe();
 			};
 
 			decreaseDonationButton.Click += delegate {
-				ViewModel.DecreaseDonationCommand.Execute(null);
+				ViewModel.DecreaseDonationCommand.Execute(null).Subscribe();
 			};
 
 			if (ViewModel.DriverPhoto != null) {
@@ -151,7 +152,7 @@ namespace RideShare.Droid
 				ViewModel.CreditCardHash = card.Hash;
 				// The command runs off the UI thread, so the view model's DonationSent handler,
 				// which calls Finish, is not on the UI thread either.
-				ThreadPool.QueueUserWorkItem (a => {ViewModel.SendDonationCommand.Execute (null);});
+				ThreadPool.QueueUserWorkItem (a => {ViewModel.SendDonationCommand.Execute (null).Subscribe ();});
 			};
 
 			return textView;

@@ -146,7 +146,7 @@ namespace RideShare.Droid
                 {
                                            RideShareApplication.drawerRef.CloseDrawers();
 			        var ft = activity.FragmentManager.BeginTransaction();
-                    ft.Replace(Resource.Id.fragment_container, new PassengerMapFragment());
+                    ft.Replace(Resource.Id.content_frame, new PassengerMapFragment());
                     ft.SetTransition(FragmentTransit.FragmentFade);
                     ft.Commit();
 			    });
@@ -161,7 +161,7 @@ namespace RideShare.Droid
 
                     RideShareApplication.drawerRef.CloseDrawers();
                     var ft = activity.FragmentManager.BeginTransaction();
-                    ft.Replace(Resource.Id.fragment_container, new DriverMapFragment());
+                    ft.Replace(Resource.Id.content_frame, new DriverMapFragment());
                     ft.SetTransition(FragmentTransit.FragmentFade);
                     ft.Commit();
 
@@ -181,14 +181,14 @@ namespace RideShare.Droid
 						{
                             RideShareApplication.drawerRef.CloseDrawers();
                             RideShareApplication.currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id
-                                .fragment_container, new BecomeADriverFragment()).AddToBackStack("Become a Driver").Commit();
+                                .content_frame, new BecomeADriverFragment()).AddToBackStack("Become a Driver").Commit();
 						}
 						else
 						{
 							RideShareApplication.IsDriver = false;
                             RideShareApplication.drawerRef.CloseDrawers();
                             var ft = activity.FragmentManager.BeginTransaction();
-                            ft.Replace(Resource.Id.fragment_container, new PassengerMapFragment());
+                            ft.Replace(Resource.Id.content_frame, new PassengerMapFragment());
                             ft.Commit();
 						    HUDControls.Instance.Dismiss();
 						    HUDControls.Instance.ShowAlertWithButton("Error", "Could not enter driver mode, please try again or contact support", "OK", null);

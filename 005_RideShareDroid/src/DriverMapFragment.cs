@@ -15,6 +15,7 @@ using RideShare.Core.Models;
 using LanreLix.Core;
 using System.Collections.Generic;
 using System.Timers;
+using Timer = System.Timers.Timer;
 
 namespace RideShare.Droid
 {
@@ -242,7 +243,7 @@ namespace RideShare.Droid
 				// The accept command runs off the UI thread so the network call does not block the
 				// UI.
 				System.Threading.ThreadPool.QueueUserWorkItem (new System.Threading.WaitCallback ((o) => {
-				ViewModel.AcceptRideCommand.Execute(null);
+				ViewModel.AcceptRideCommand.Execute(null).Subscribe();
 				}));
 			};
 			ViewModel.SubscribeEvents ();
@@ -287,7 +288,7 @@ namespace RideShare.Droid
 			Activity.RunOnUiThread(
 				()=>{
 				if(App.Instance.DriverMode.CurrentOffer == null)
-					ViewModel.FindNearestDriversCommand.Execute(null);
+					ViewModel.FindNearestDriversCommand.Execute(null).Subscribe();
 			});
 		
 		}

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using ReactiveUI;
@@ -61,7 +60,7 @@ namespace RideShare.Droid
                                     
                 RideShareApplication.drawerRef.CloseDrawers();
 					var ft = activity.FragmentManager.BeginTransaction();
-                ft.Replace(Resource.Id.fragment_container, new PassengerMapFragment());
+                ft.Replace(Resource.Id.content_frame, new PassengerMapFragment());
                 ft.SetTransition(FragmentTransit.FragmentFade);
                 ft.Commit();
             });
@@ -79,7 +78,7 @@ namespace RideShare.Droid
                 HUDControls.Instance.Dismiss();
                 RideShareApplication.drawerRef.CloseDrawers();
                 var ft = activity.FragmentManager.BeginTransaction();
-                ft.Replace(Resource.Id.fragment_container, new DriverMapFragment());
+                ft.Replace(Resource.Id.content_frame, new DriverMapFragment());
                 ft.SetTransition(FragmentTransit.FragmentFade);
                 ft.Commit();
             });			
@@ -100,7 +99,7 @@ namespace RideShare.Droid
                 activity.RunOnUiThread(() => {
                                        RideShareApplication.drawerRef.CloseDrawers();
 							var ft = activity.FragmentManager.BeginTransaction();
-                           ft.Replace(Resource.Id.fragment_container, new PassengerMapFragment());
+                           ft.Replace(Resource.Id.content_frame, new PassengerMapFragment());
                            ft.SetTransition(FragmentTransit.FragmentFade);
                            ft.Commit();
                      
@@ -113,7 +112,7 @@ namespace RideShare.Droid
                 activity.RunOnUiThread(() => {
                                        RideShareApplication.drawerRef.CloseDrawers();
 							var ft = activity.FragmentManager.BeginTransaction();
-                           ft.Replace(Resource.Id.fragment_container, new PassengerMapFragment());
+                           ft.Replace(Resource.Id.content_frame, new PassengerMapFragment());
                            ft.SetTransition(FragmentTransit.FragmentFade);
                            ft.Commit();
                      

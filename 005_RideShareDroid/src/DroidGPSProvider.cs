@@ -2,7 +2,6 @@ using System;
 using LanreLix.Logger;
 using RideShare.Core;
 using Android.Locations;
-using Android.Util;
 using Android.Content;
 using Android.Gms.Common;
 using Android.Gms.Location;
@@ -23,7 +22,7 @@ namespace RideShare.Droid
         /// through its Java listener interfaces.
         /// </summary>
         [Preserve]
-        private class DroidGPSJavaProvider : Java.Lang.Object, IGooglePlayServicesClientConnectionCallbacks, IGooglePlayServicesClientOnConnectionFailedListener, ILocationListener
+        private class DroidGPSJavaProvider : Java.Lang.Object, IGooglePlayServicesClientConnectionCallbacks, IGooglePlayServicesClientOnConnectionFailedListener, Android.Gms.Location.ILocationListener
         {
             private LocationManager locMgr;
             private LocationClient locationClient;
@@ -117,7 +116,7 @@ namespace RideShare.Droid
                 }
             }
 
-            public void OnLocationChanged(Location location)
+            public void OnLocationChanged(Android.Locations.Location location)
             {
                 this.droidGPSProvider.SendLocationEvent(location);
             }

@@ -1,11 +1,9 @@
 using System;
 using Android.Content;
 using Android.Graphics;
-using Android.Util;
 using Android.Widget;
 using System.Net;
 using System.Threading.Tasks;
-using System.Drawing;
 
 namespace RideShare.Droid
 {

@@ -104,7 +104,7 @@ namespace RideShare.Droid
 			addCardButton.Click += (sender, e) => {
 				// Adding to the back stack lets Back return to this list.
 				FragmentManager.BeginTransaction()
-					.Replace(Resource.Id.PaymentFragment, new NewCardFragment())
+					.Replace(Resource.Id.content_frame, new NewCardFragment())
 					.AddToBackStack("payment")
 					.Commit();
 			};
@@ -118,7 +118,7 @@ namespace RideShare.Droid
 			var card = ViewModel.CreditCards [e.Position];
 
 			FragmentManager.BeginTransaction()
-				.Replace(Resource.Id.PaymentFragment, new ShowCardFragment(card))
+				.Replace(Resource.Id.content_frame, new ShowCardFragment(card))
 				.AddToBackStack("payment")
 				.Commit();
 		}

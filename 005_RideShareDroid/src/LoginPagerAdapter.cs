@@ -1,9 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Preferences;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Android.Support.V4.App;
@@ -16,7 +14,7 @@ namespace RideShare.Droid
     {
         private LoginActivity loginActivity;
 
-		public LoginPagerAdapter(FragmentManager fragmentManager) : base(fragmentManager) { }
+		public LoginPagerAdapter(Android.Support.V4.App.FragmentManager fragmentManager) : base(fragmentManager) { }
 
         public LoginActivity LoginActivity {
             get {

@@ -109,7 +109,7 @@ namespace RideShare.Droid
 				// The save command raises this event. The list is replaced without adding to the
 				// back stack, so Back does not return to the form.
 				FragmentManager.BeginTransaction().
-					Replace (Resource.Id.PaymentFragment, new ListCardsFragment()).
+					Replace (Resource.Id.content_frame, new ListCardsFragment()).
 					Commit ();
 			};
 
@@ -127,7 +127,7 @@ namespace RideShare.Droid
 			switch (item.ItemId)
 			{
 				case Resource.Id.SaveCard:
-					ViewModel.SaveNewCardCommand.Execute (null);
+					ViewModel.SaveNewCardCommand.Execute (null).Subscribe ();
 					return true;
 			}
 			return base.OnOptionsItemSelected (item);

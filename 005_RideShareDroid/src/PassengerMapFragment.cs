@@ -12,13 +12,9 @@ using Android.Views;
 using Android.Widget;
 using LanreLix.Core;
 using ReactiveUI;
-using Rocket.Android.Pubnub;
 using RideShare.Core;
-using RideShare.Core.GeoLib;
 using RideShare.Core.Models;
 using RideShare.Droid.Activities;
-using RideShare.Core.Adapters;
-using RideShare.Core.PubNubMessages;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -140,10 +136,10 @@ namespace RideShare.Droid
 			requestRideButton.Click += (sender, e) => {
 				waitDriverLayout.Visibility = ViewStates.Visible;
 				requestRideLayout.Visibility = ViewStates.Gone;
-				ThreadPool.QueueUserWorkItem(s => this.ViewModel.RequestRideCommand.Execute(null));
+				ThreadPool.QueueUserWorkItem(s => this.ViewModel.RequestRideCommand.Execute(null).Subscribe());
 			};
-			cancelRequestRideButton.Click += (sender, e) => ThreadPool.QueueUserWorkItem (s => this.ViewModel.CancelRideRequestCommand.Execute (null));
-			driverCancelRide.Click += (sender, e) => ThreadPool.QueueUserWorkItem (s => this.ViewModel.CancelRideCommand.Execute (null));
+			cancelRequestRideButton.Click += (sender, e) => ThreadPool.QueueUserWorkItem (s => this.ViewModel.CancelRideRequestCommand.Execute (null).Subscribe ());
+			driverCancelRide.Click += (sender, e) => ThreadPool.QueueUserWorkItem (s => this.ViewModel.CancelRideCommand.Execute (null).Subscribe ());
 			driverCallDriver.Click += CallDriver;
 
 			addressText.Click += AddressTextOnClickListener;
@@ -191,7 +187,7 @@ namespace RideShare.Droid
 			ViewModel.ShowRequestStatus += HandleShowRequestStatus;
 			ViewModel.NearestDriversEvent += UpdateNearestDrivers;
 			droidGPSProvider = new DroidGPSProvider();
-			droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Middle);
+			droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Medium);
 
 			droidGPSProvider.StartLocationUpdates();
 			droidGPSProvider.ELocationUpdated += HandleELocationUpdated;
@@ -282,8 +278,8 @@ namespace RideShare.Droid
 		{
 			var target = map.CameraPosition.Target;
 			this.ViewModel.CurrentLocation = new double[] { target.Latitude, target.Longitude };
-			this.ViewModel.GeocodeLocationCommand.Execute (null);
-			this.ViewModel.FindNearestDriversCommand.Execute (null);
+			this.ViewModel.GeocodeLocationCommand.Execute (null).Subscribe ();
+			this.ViewModel.FindNearestDriversCommand.Execute (null).Subscribe ();
 		}
 
 		private void InitializerMap (Bundle savedInstanceState)
@@ -308,7 +304,7 @@ namespace RideShare.Droid
 
 		private void AutoRefreshNearestDrivers (object sender, ElapsedEventArgs e)
 		{
-			ThreadPool.QueueUserWorkItem (o => ViewModel.RefreshNearestDriversCommand.Execute (null));
+			ThreadPool.QueueUserWorkItem (o => ViewModel.RefreshNearestDriversCommand.Execute (null).Subscribe ());
 		}
 
 		private void AddressTextOnClickListener (object sender, EventArgs e)
@@ -385,7 +381,7 @@ namespace RideShare.Droid
 		private void AutoRefreshETA (object sender, ElapsedEventArgs e)
 		{
 			ViewModel.DriverPosition = rideInProgressDelegate.DriverPosition;
-			this.Activity.RunOnUiThread (() => this.ViewModel.CalculateDriverArrivalCommand.Execute (null));
+			this.Activity.RunOnUiThread (() => this.ViewModel.CalculateDriverArrivalCommand.Execute (null).Subscribe ());
 		}
 
 		private void CallDriver (object sender, EventArgs e)
@@ -504,7 +500,7 @@ namespace RideShare.Droid
 		{
 			this.Activity.RunOnUiThread (() => {
 				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled(false);
-				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Middle);
+				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Medium);
 				SetMapInteractionsEnabled(false);
 				ViewModel.ETA = "Riding!";
 			});
@@ -515,7 +511,7 @@ namespace RideShare.Droid
 			this.Activity.RunOnUiThread (() => {
 				RideShareApplication.restoreState = false;
 				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled (false);
-				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Middle);
+				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Medium);
 				SetMapInteractionsEnabled(false);
 
 				ViewModel.ETA = "Riding!";
@@ -534,7 +530,7 @@ namespace RideShare.Droid
 			});
 		}
 
-		public void UpdateDriverPosition(RideShare.Core.Location driverPosition,  bool shouldCalculateETA)
+		public void UpdateDriverPosition(Location driverPosition,  bool shouldCalculateETA)
 		{
 			if (App.Instance.CurrentRide == null)
 				return;
@@ -593,8 +589,8 @@ namespace RideShare.Droid
 					ViewModel.CurrentLocation = new double[] { locationPin.Latitude, locationPin.Longitude };
 				}
 
-				ViewModel.GeocodeLocationCommand.Execute (null);
-				ViewModel.FindNearestDriversCommand.Execute (null);
+				ViewModel.GeocodeLocationCommand.Execute (null).Subscribe ();
+				ViewModel.FindNearestDriversCommand.Execute (null).Subscribe ();
 			}
 		}
 

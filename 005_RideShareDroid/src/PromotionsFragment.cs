@@ -57,7 +57,7 @@ namespace RideShare.Droid
 
 			btnApply.Click += (object sender, EventArgs e) =>
 			{				
-				ViewModel.ApplyVoucherCodeCommand.Execute(null);
+				ViewModel.ApplyVoucherCodeCommand.Execute(null).Subscribe();
 			};
 			
 			// Two-way binding, so the typed code is in VoucherCode before the apply command reads

@@ -73,7 +73,7 @@ namespace RideShare.Droid
 					// also committed from that thread.
 					ThreadPool.QueueUserWorkItem (new WaitCallback ((a) => {
 						this.ViewModel.Rating = passengerRating.Rating;
-						this.ViewModel.SendRatingCommand.Execute(null);
+						this.ViewModel.SendRatingCommand.Execute(null).Subscribe();
 					
 						HUDControls.Instance.Dismiss();
 						shouldDismiss = true;

@@ -14,46 +14,6 @@ namespace RideShare.Droid {
 		}
 		
 		public static void UpdateIdValues() {
-			global::Splat.Resource.String.library_name = global::RideShare.Droid.Resource.String.library_name;
-			global::SQLite.Net.Platform.XamarinAndroid.Resource.String.ApplicationName = global::RideShare.Droid.Resource.String.ApplicationName;
-			global::SQLite.Net.Platform.XamarinAndroid.Resource.String.Hello = global::RideShare.Droid.Resource.String.Hello;
-			global::AndroidHUD.Resource.Attribute.ahBarColor = global::RideShare.Droid.Resource.Attribute.ahBarColor;
-			global::AndroidHUD.Resource.Attribute.ahBarLength = global::RideShare.Droid.Resource.Attribute.ahBarLength;
-			global::AndroidHUD.Resource.Attribute.ahBarWidth = global::RideShare.Droid.Resource.Attribute.ahBarWidth;
-			global::AndroidHUD.Resource.Attribute.ahCircleColor = global::RideShare.Droid.Resource.Attribute.ahCircleColor;
-			global::AndroidHUD.Resource.Attribute.ahDelayMillis = global::RideShare.Droid.Resource.Attribute.ahDelayMillis;
-			global::AndroidHUD.Resource.Attribute.ahRadius = global::RideShare.Droid.Resource.Attribute.ahRadius;
-			global::AndroidHUD.Resource.Attribute.ahRimColor = global::RideShare.Droid.Resource.Attribute.ahRimColor;
-			global::AndroidHUD.Resource.Attribute.ahRimWidth = global::RideShare.Droid.Resource.Attribute.ahRimWidth;
-			global::AndroidHUD.Resource.Attribute.ahSpinSpeed = global::RideShare.Droid.Resource.Attribute.ahSpinSpeed;
-			global::AndroidHUD.Resource.Attribute.ahText = global::RideShare.Droid.Resource.Attribute.ahText;
-			global::AndroidHUD.Resource.Attribute.ahTextColor = global::RideShare.Droid.Resource.Attribute.ahTextColor;
-			global::AndroidHUD.Resource.Attribute.ahTextSize = global::RideShare.Droid.Resource.Attribute.ahTextSize;
-			global::AndroidHUD.Resource.Drawable.ic_errorstatus = global::RideShare.Droid.Resource.Drawable.ic_errorstatus;
-			global::AndroidHUD.Resource.Drawable.ic_successstatus = global::RideShare.Droid.Resource.Drawable.ic_successstatus;
-			global::AndroidHUD.Resource.Drawable.roundedbg = global::RideShare.Droid.Resource.Drawable.roundedbg;
-			global::AndroidHUD.Resource.Drawable.roundedbgdark = global::RideShare.Droid.Resource.Drawable.roundedbgdark;
-			global::AndroidHUD.Resource.Id.loadingImage = global::RideShare.Droid.Resource.Id.loadingImage;
-			global::AndroidHUD.Resource.Id.loadingProgressBar = global::RideShare.Droid.Resource.Id.loadingProgressBar;
-			global::AndroidHUD.Resource.Id.loadingProgressWheel = global::RideShare.Droid.Resource.Id.loadingProgressWheel;
-			global::AndroidHUD.Resource.Id.textViewStatus = global::RideShare.Droid.Resource.Id.textViewStatus;
-			global::AndroidHUD.Resource.Layout.loading = global::RideShare.Droid.Resource.Layout.loading;
-			global::AndroidHUD.Resource.Layout.loadingimage = global::RideShare.Droid.Resource.Layout.loadingimage;
-			global::AndroidHUD.Resource.Layout.loadingprogress = global::RideShare.Droid.Resource.Layout.loadingprogress;
-			global::AndroidHUD.Resource.String.library_name = global::RideShare.Droid.Resource.String.library_name;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel = global::RideShare.Droid.Resource.Styleable.ProgressWheel;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahBarColor = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahBarColor;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahBarLength = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahBarLength;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahBarWidth = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahBarWidth;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahCircleColor = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahCircleColor;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahDelayMillis = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahDelayMillis;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahRadius = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahRadius;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahRimColor = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahRimColor;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahRimWidth = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahRimWidth;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahSpinSpeed = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahSpinSpeed;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahText = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahText;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahTextColor = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahTextColor;
-			global::AndroidHUD.Resource.Styleable.ProgressWheel_ahTextSize = global::RideShare.Droid.Resource.Styleable.ProgressWheel_ahTextSize;
 		}
 		
 		/// <summary>
@@ -114,8 +74,14 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0f0000
 			public const int about_array = 2131689472;
 			
+			// aapt resource value: 0x7f0f0002
+			public const int cities = 2131689474;
+			
 			// aapt resource value: 0x7f0f0001
 			public const int cities_name = 2131689473;
+			
+			// aapt resource value: 0x7f0f0003
+			public const int HowDidUHear = 2131689475;
 			
 			static Array() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1466,6 +1432,15 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0200c9
 			public const int ic_menu_refresh = 2130837705;
 			
+			// aapt resource value: 0x7f0200f7
+			public const int ic_my_location = 2130837751;
+			
+			// aapt resource value: 0x7f0200f8
+			public const int ic_pin_car = 2130837752;
+			
+			// aapt resource value: 0x7f0200f9
+			public const int ic_pin_passenger = 2130837753;
+			
 			// aapt resource value: 0x7f0200ca
 			public const int ic_plusone_medium_off_client = 2130837706;
 			
@@ -1483,6 +1458,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0200cf
 			public const int ic_text_us = 2130837711;
+			
+			// aapt resource value: 0x7f0200fa
+			public const int ic_track_car = 2130837754;
 			
 			// aapt resource value: 0x7f0200d0
 			public const int ico_car = 2130837712;
@@ -1614,6 +1592,15 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a005b
 			public const int acceptButton = 2131361883;
 			
+			// aapt resource value: 0x7f0a011b
+			public const int acceptRideBtn = 2131362075;
+			
+			// aapt resource value: 0x7f0a011c
+			public const int acceptRideFirstname = 2131362076;
+			
+			// aapt resource value: 0x7f0a011d
+			public const int acceptRideLayout = 2131362077;
+			
 			// aapt resource value: 0x7f0a0021
 			public const int action_bar = 2131361825;
 			
@@ -1659,11 +1646,38 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00cf
 			public const int addCardButton = 2131361999;
 			
+			// aapt resource value: 0x7f0a011e
+			public const int address_text = 2131362078;
+			
+			// aapt resource value: 0x7f0a011f
+			public const int addressSearch = 2131362079;
+			
 			// aapt resource value: 0x7f0a000b
 			public const int always = 2131361803;
 			
+			// aapt resource value: 0x7f0a0120
+			public const int applyGiftButton = 2131362080;
+			
+			// aapt resource value: 0x7f0a0121
+			public const int arrivalTimeText = 2131362081;
+			
+			// aapt resource value: 0x7f0a0122
+			public const int arrived_view = 2131362082;
+			
+			// aapt resource value: 0x7f0a0123
+			public const int availableCreditsText = 2131362083;
+			
 			// aapt resource value: 0x7f0a0011
 			public const int beginning = 2131361809;
+			
+			// aapt resource value: 0x7f0a0124
+			public const int btnIAgree = 2131362084;
+			
+			// aapt resource value: 0x7f0a0125
+			public const int btnLogOut = 2131362085;
+			
+			// aapt resource value: 0x7f0a0126
+			public const int btSendRate = 2131362086;
 			
 			// aapt resource value: 0x7f0a00f4
 			public const int btSignOut = 2131362036;
@@ -1698,6 +1712,33 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00fd
 			public const int btnSendRate = 2131362045;
 			
+			// aapt resource value: 0x7f0a0127
+			public const int button_i_have_arrived = 2131362087;
+			
+			// aapt resource value: 0x7f0a0128
+			public const int button_open_gps = 2131362088;
+			
+			// aapt resource value: 0x7f0a0129
+			public const int button_passenger_is_in = 2131362089;
+			
+			// aapt resource value: 0x7f0a012a
+			public const int button_ride_accepted_call = 2131362090;
+			
+			// aapt resource value: 0x7f0a012b
+			public const int button_ride_accepted_call_big = 2131362091;
+			
+			// aapt resource value: 0x7f0a012c
+			public const int button_ride_accepted_navigate = 2131362092;
+			
+			// aapt resource value: 0x7f0a012d
+			public const int button_ride_is_over = 2131362093;
+			
+			// aapt resource value: 0x7f0a012e
+			public const int call_navigation_view = 2131362094;
+			
+			// aapt resource value: 0x7f0a012f
+			public const int call_view = 2131362095;
+			
 			// aapt resource value: 0x7f0a00c5
 			public const int callAndNavigateView = 2131361989;
 			
@@ -1716,20 +1757,38 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0117
 			public const int cancelEditMenuItem = 2131362071;
 			
+			// aapt resource value: 0x7f0a0130
+			public const int cancelRequestRideButton = 2131362096;
+			
+			// aapt resource value: 0x7f0a0131
+			public const int cardCVVEditText = 2131362097;
+			
 			// aapt resource value: 0x7f0a00de
 			public const int cardCvvField = 2131362014;
 			
 			// aapt resource value: 0x7f0a00e5
 			public const int cardDefaultButton = 2131362021;
 			
+			// aapt resource value: 0x7f0a0132
+			public const int cardExpirationEditText = 2131362098;
+			
 			// aapt resource value: 0x7f0a00db
 			public const int cardExpirationField = 2131362011;
+			
+			// aapt resource value: 0x7f0a0133
+			public const int cardHolderNameEditText = 2131362099;
 			
 			// aapt resource value: 0x7f0a00d5
 			public const int cardHolderNameField = 2131362005;
 			
 			// aapt resource value: 0x7f0a00e2
 			public const int cardLabelButton = 2131362018;
+			
+			// aapt resource value: 0x7f0a0134
+			public const int cardListView = 2131362100;
+			
+			// aapt resource value: 0x7f0a0135
+			public const int cardNumberEditText = 2131362101;
 			
 			// aapt resource value: 0x7f0a00d8
 			public const int cardNumberField = 2131362008;
@@ -1742,6 +1801,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a00d1
 			public const int cardsList = 2131362001;
+			
+			// aapt resource value: 0x7f0a0136
+			public const int cardsSpinner = 2131362102;
 			
 			// aapt resource value: 0x7f0a0032
 			public const int checkbox = 2131361842;
@@ -1833,6 +1895,15 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a004d
 			public const int content_frame = 2131361869;
 			
+			// aapt resource value: 0x7f0a0137
+			public const int creditCodeText = 2131362103;
+			
+			// aapt resource value: 0x7f0a0138
+			public const int creditValueText = 2131362104;
+			
+			// aapt resource value: 0x7f0a0139
+			public const int decreaseDonationButton = 2131362105;
+			
 			// aapt resource value: 0x7f0a002d
 			public const int default_activity_button = 2131361837;
 			
@@ -1844,6 +1915,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a000e
 			public const int dialog = 2131361806;
+			
+			// aapt resource value: 0x7f0a013a
+			public const int dialogText = 2131362106;
 			
 			// aapt resource value: 0x7f0a0008
 			public const int disableHome = 2131361800;
@@ -1860,11 +1934,50 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a004c
 			public const int drawer_layout = 2131361868;
 			
+			// aapt resource value: 0x7f0a013b
+			public const int driver_call_button = 2131362107;
+			
+			// aapt resource value: 0x7f0a013c
+			public const int driver_cancelRideButton = 2131362108;
+			
+			// aapt resource value: 0x7f0a013d
+			public const int driver_carphoto = 2131362109;
+			
+			// aapt resource value: 0x7f0a013e
+			public const int driver_eta_text = 2131362110;
+			
+			// aapt resource value: 0x7f0a013f
+			public const int driver_information_layout = 2131362111;
+			
+			// aapt resource value: 0x7f0a0140
+			public const int driver_map_view = 2131362112;
+			
+			// aapt resource value: 0x7f0a0141
+			public const int driver_name = 2131362113;
+			
+			// aapt resource value: 0x7f0a0142
+			public const int driver_profile_image = 2131362114;
+			
+			// aapt resource value: 0x7f0a0143
+			public const int driver_rating = 2131362115;
+			
+			// aapt resource value: 0x7f0a0144
+			public const int driver_status_label = 2131362116;
+			
 			// aapt resource value: 0x7f0a00c2
 			public const int driverETATextView = 2131361986;
 			
+			// aapt resource value: 0x7f0a0145
+			public const int driverHomeMapView = 2131362117;
+			
+			// aapt resource value: 0x7f0a0146
+			public const int DriverMode = 2131362118;
+			
 			// aapt resource value: 0x7f0a007c
 			public const int driverModeOn = 2131361916;
+			
+			// aapt resource value: 0x7f0a0147
+			public const int driverName = 2131362119;
 			
 			// aapt resource value: 0x7f0a008a
 			public const int driverNameTextView = 2131361930;
@@ -1877,6 +1990,15 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a0081
 			public const int edAbout = 2131361921;
+			
+			// aapt resource value: 0x7f0a0148
+			public const int edCity = 2131362120;
+			
+			// aapt resource value: 0x7f0a0149
+			public const int edHowDidUHear = 2131362121;
+			
+			// aapt resource value: 0x7f0a014a
+			public const int edModeCar = 2131362122;
 			
 			// aapt resource value: 0x7f0a007f
 			public const int edModelCar = 2131361919;
@@ -1896,6 +2018,12 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0013
 			public const int end = 2131361811;
 			
+			// aapt resource value: 0x7f0a014b
+			public const int end_ride_view = 2131362123;
+			
+			// aapt resource value: 0x7f0a014c
+			public const int etaStatusLabel = 2131362124;
+			
 			// aapt resource value: 0x7f0a00f6
 			public const int etCreditCode = 2131362038;
 			
@@ -1914,6 +2042,12 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0055
 			public const int etPhone = 2131361877;
 			
+			// aapt resource value: 0x7f0a014d
+			public const int etProfileEmail = 2131362125;
+			
+			// aapt resource value: 0x7f0a014e
+			public const int etProfilePhone = 2131362126;
+			
 			// aapt resource value: 0x7f0a002b
 			public const int expand_activities_button = 2131361835;
 			
@@ -1926,11 +2060,26 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0045
 			public const int firstName = 2131361861;
 			
+			// aapt resource value: 0x7f0a014f
+			public const int fragment_passenger_info = 2131362127;
+			
+			// aapt resource value: 0x7f0a0150
+			public const int gps_view = 2131362128;
+			
+			// aapt resource value: 0x7f0a0151
+			public const int HelpEmailUs = 2131362129;
+			
+			// aapt resource value: 0x7f0a0152
+			public const int HelpHowItWorks = 2131362130;
+			
 			// aapt resource value: 0x7f0a0014
 			public const int home = 2131361812;
 			
 			// aapt resource value: 0x7f0a0005
 			public const int homeAsUp = 2131361797;
+			
+			// aapt resource value: 0x7f0a0153
+			public const int HomeProfPicture = 2131362131;
 			
 			// aapt resource value: 0x7f0a0085
 			public const int howDidYouHearSpinner = 2131361925;
@@ -1961,6 +2110,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a0097
 			public const int imgCard = 2131361943;
+			
+			// aapt resource value: 0x7f0a0154
+			public const int increaseDonationButton = 2131362132;
 			
 			// aapt resource value: 0x7f0a00dd
 			public const int ivCVV = 2131362013;
@@ -2097,8 +2249,20 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a010e
 			public const int loadingProgressWheel = 2131362062;
 			
+			// aapt resource value: 0x7f0a0155
+			public const int location_pin_image = 2131362133;
+			
 			// aapt resource value: 0x7f0a0050
 			public const int login_button = 2131361872;
+			
+			// aapt resource value: 0x7f0a0156
+			public const int loginButton = 2131362134;
+			
+			// aapt resource value: 0x7f0a0157
+			public const int loginPages = 2131362135;
+			
+			// aapt resource value: 0x7f0a0158
+			public const int makeDefaultSwitch = 2131362136;
 			
 			// aapt resource value: 0x7f0a00ba
 			public const int map = 2131361978;
@@ -2202,17 +2366,35 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0119
 			public const int menu_refresh = 2131362073;
 			
+			// aapt resource value: 0x7f0a0159
+			public const int menuItemCancelEdit = 2131362137;
+			
+			// aapt resource value: 0x7f0a015a
+			public const int menuItemConfirmEdit = 2131362138;
+			
+			// aapt resource value: 0x7f0a015b
+			public const int menuItemEditProfile = 2131362139;
+			
 			// aapt resource value: 0x7f0a0012
 			public const int middle = 2131361810;
 			
 			// aapt resource value: 0x7f0a007e
 			public const int modelCarLabel = 2131361918;
 			
+			// aapt resource value: 0x7f0a015c
+			public const int my_location_imageView = 2131362140;
+			
+			// aapt resource value: 0x7f0a015d
+			public const int NameTextView = 2131362141;
+			
 			// aapt resource value: 0x7f0a00c7
 			public const int navigateButton = 2131361991;
 			
 			// aapt resource value: 0x7f0a0009
 			public const int never = 2131361801;
+			
+			// aapt resource value: 0x7f0a015e
+			public const int NoButton = 2131362142;
 			
 			// aapt resource value: 0x7f0a0010
 			public const int none = 2131361808;
@@ -2223,8 +2405,29 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00bb
 			public const int openGpsView = 2131361979;
 			
+			// aapt resource value: 0x7f0a015f
+			public const int option_claim_driver = 2131362143;
+			
 			// aapt resource value: 0x7f0a004f
 			public const int pager = 2131361871;
+			
+			// aapt resource value: 0x7f0a0160
+			public const int passenger_name = 2131362144;
+			
+			// aapt resource value: 0x7f0a0161
+			public const int passenger_origin = 2131362145;
+			
+			// aapt resource value: 0x7f0a0162
+			public const int passenger_profile_picture = 2131362146;
+			
+			// aapt resource value: 0x7f0a0163
+			public const int passenger_rating = 2131362147;
+			
+			// aapt resource value: 0x7f0a0164
+			public const int passengerAddressText = 2131362148;
+			
+			// aapt resource value: 0x7f0a0165
+			public const int passengerInfoLayout = 2131362149;
 			
 			// aapt resource value: 0x7f0a00bd
 			public const int passengerInformationView = 2131361981;
@@ -2235,8 +2438,20 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00ca
 			public const int passengerIsInView = 2131361994;
 			
+			// aapt resource value: 0x7f0a0166
+			public const int passengerNameView = 2131362150;
+			
 			// aapt resource value: 0x7f0a00be
 			public const int passengerPictureView = 2131361982;
+			
+			// aapt resource value: 0x7f0a0167
+			public const int passengerProfPicView = 2131362151;
+			
+			// aapt resource value: 0x7f0a0168
+			public const int passengerRatingBar = 2131362152;
+			
+			// aapt resource value: 0x7f0a0169
+			public const int passengerRatingView = 2131362153;
 			
 			// aapt resource value: 0x7f0a004b
 			public const int phone = 2131361867;
@@ -2259,6 +2474,9 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0051
 			public const int profile_picture_view = 2131361873;
 			
+			// aapt resource value: 0x7f0a016a
+			public const int profileImageFacebook = 2131362154;
+			
 			// aapt resource value: 0x7f0a0018
 			public const int progress_circular = 2131361816;
 			
@@ -2277,11 +2495,23 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00c0
 			public const int ratingPassenger = 2131361984;
 			
+			// aapt resource value: 0x7f0a016b
+			public const int ratings_bar = 2131362155;
+			
 			// aapt resource value: 0x7f0a0087
 			public const int relativeLayout1 = 2131361927;
 			
 			// aapt resource value: 0x7f0a008f
 			public const int relativeLayoutPaymentControls = 2131361935;
+			
+			// aapt resource value: 0x7f0a016c
+			public const int removeCardButton = 2131362156;
+			
+			// aapt resource value: 0x7f0a016d
+			public const int request_ride_layout = 2131362157;
+			
+			// aapt resource value: 0x7f0a016e
+			public const int requestRideButton = 2131362158;
 			
 			// aapt resource value: 0x7f0a00c9
 			public const int rideIsOverButton = 2131361993;
@@ -2291,6 +2521,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a001a
 			public const int satellite = 2131361818;
+			
+			// aapt resource value: 0x7f0a016f
+			public const int SaveCard = 2131362159;
 			
 			// aapt resource value: 0x7f0a00d2
 			public const int scrollView1 = 2131362002;
@@ -2352,6 +2585,9 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0006
 			public const int showTitle = 2131361798;
 			
+			// aapt resource value: 0x7f0a0170
+			public const int signUpButton = 2131362160;
+			
 			// aapt resource value: 0x7f0a001d
 			public const int small = 2131361821;
 			
@@ -2360,6 +2596,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a0023
 			public const int split_action_bar = 2131361827;
+			
+			// aapt resource value: 0x7f0a0171
+			public const int start_ride_view = 2131362161;
 			
 			// aapt resource value: 0x7f0a003e
 			public const int submit_area = 2131361854;
@@ -2378,6 +2617,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a0108
 			public const int terms = 2131362056;
+			
+			// aapt resource value: 0x7f0a0172
+			public const int TermsWeb = 2131362162;
 			
 			// aapt resource value: 0x7f0a005d
 			public const int termsWebview = 2131361885;
@@ -2439,8 +2681,20 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a00ec
 			public const int tvProfileDescription = 2131362028;
 			
+			// aapt resource value: 0x7f0a0173
+			public const int tvProfileEmail = 2131362163;
+			
+			// aapt resource value: 0x7f0a0174
+			public const int tvProfileFullName = 2131362164;
+			
 			// aapt resource value: 0x7f0a00ed
 			public const int tvProfileName = 2131362029;
+			
+			// aapt resource value: 0x7f0a0175
+			public const int tvProfilePhone = 2131362165;
+			
+			// aapt resource value: 0x7f0a0176
+			public const int tvTermsConditions = 2131362166;
 			
 			// aapt resource value: 0x7f0a0101
 			public const int twitterShareButton = 2131362049;
@@ -2453,6 +2707,12 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f0a0003
 			public const int useLogo = 2131361795;
+			
+			// aapt resource value: 0x7f0a0177
+			public const int versionText = 2131362167;
+			
+			// aapt resource value: 0x7f0a0178
+			public const int wait_driver_layout = 2131362168;
 			
 			// aapt resource value: 0x7f0a0079
 			public const int widget28 = 2131361913;
@@ -2612,14 +2872,26 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f030025
 			public const int activity_terms_of_service = 2130903077;
 			
+			// aapt resource value: 0x7f030054
+			public const int ActivityDriverHome = 2130903124;
+			
+			// aapt resource value: 0x7f030055
+			public const int AddressResolutionLayout = 2130903125;
+			
 			// aapt resource value: 0x7f030026
 			public const int alert_dialog_text_entry = 2130903078;
 			
 			// aapt resource value: 0x7f030027
 			public const int basic_spinner_item = 2130903079;
 			
+			// aapt resource value: 0x7f030056
+			public const int BecomeADriver = 2130903126;
+			
 			// aapt resource value: 0x7f030028
 			public const int Beta = 2130903080;
+			
+			// aapt resource value: 0x7f030057
+			public const int cardPromptDialog = 2130903127;
 			
 			// aapt resource value: 0x7f030029
 			public const int com_facebook_friendpickerfragment = 2130903081;
@@ -2666,11 +2938,20 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f030037
 			public const int com_facebook_usersettingsfragment = 2130903095;
 			
+			// aapt resource value: 0x7f030058
+			public const int CreditCardSpinnerItem = 2130903128;
+			
 			// aapt resource value: 0x7f030038
 			public const int customList = 2130903096;
 			
 			// aapt resource value: 0x7f030039
 			public const int customListItem = 2130903097;
+			
+			// aapt resource value: 0x7f030059
+			public const int DonateAndRate = 2130903129;
+			
+			// aapt resource value: 0x7f03005a
+			public const int DrawerRow = 2130903130;
 			
 			// aapt resource value: 0x7f03003a
 			public const int fragment_become_a_driver = 2130903098;
@@ -2695,6 +2976,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f030041
 			public const int fragment_map_ride_accepted = 2130903105;
+			
+			// aapt resource value: 0x7f03005b
+			public const int fragment_passenger_map = 2130903131;
 			
 			// aapt resource value: 0x7f030042
 			public const int fragment_payment_list = 2130903106;
@@ -2723,8 +3007,17 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f03004a
 			public const int fragment_terms_conditions = 2130903114;
 			
+			// aapt resource value: 0x7f03005c
+			public const int FragmentRatePassenger = 2130903132;
+			
 			// aapt resource value: 0x7f03004b
 			public const int header = 2130903115;
+			
+			// aapt resource value: 0x7f03005d
+			public const int HelpCenterLayout = 2130903133;
+			
+			// aapt resource value: 0x7f03005e
+			public const int ListCards = 2130903134;
 			
 			// aapt resource value: 0x7f03004c
 			public const int listitem_menu = 2130903116;
@@ -2738,6 +3031,27 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f03004f
 			public const int loadingprogress = 2130903119;
 			
+			// aapt resource value: 0x7f03005f
+			public const int LoginDownloadApp = 2130903135;
+			
+			// aapt resource value: 0x7f030060
+			public const int LoginPage00 = 2130903136;
+			
+			// aapt resource value: 0x7f030061
+			public const int LoginPage01 = 2130903137;
+			
+			// aapt resource value: 0x7f030062
+			public const int LoginPage02 = 2130903138;
+			
+			// aapt resource value: 0x7f030063
+			public const int LoginPageFacebook = 2130903139;
+			
+			// aapt resource value: 0x7f030064
+			public const int LoginTermsConditions = 2130903140;
+			
+			// aapt resource value: 0x7f030065
+			public const int MenuHelp = 2130903141;
+			
 			// aapt resource value: 0x7f030050
 			public const int mr_media_route_chooser_dialog = 2130903120;
 			
@@ -2747,8 +3061,29 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f030052
 			public const int mr_media_route_list_item = 2130903122;
 			
+			// aapt resource value: 0x7f030066
+			public const int NewCardLayout = 2130903142;
+			
+			// aapt resource value: 0x7f030067
+			public const int profile_fragment = 2130903143;
+			
+			// aapt resource value: 0x7f030068
+			public const int promotions_fragment = 2130903144;
+			
+			// aapt resource value: 0x7f030069
+			public const int ride_accepted_map_view = 2130903145;
+			
+			// aapt resource value: 0x7f03006a
+			public const int ShareFragment = 2130903146;
+			
+			// aapt resource value: 0x7f03006b
+			public const int ShowCardLayout = 2130903147;
+			
 			// aapt resource value: 0x7f030053
 			public const int support_simple_spinner_dropdown_item = 2130903123;
+			
+			// aapt resource value: 0x7f03006c
+			public const int TermsActivity = 2130903148;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2763,17 +3098,26 @@ namespace RideShare.Droid {
 		/// </summary>
 		public partial class Menu {
 			
+			// aapt resource value: 0x7f100005
+			public const int AddCardMenu = 2131755013;
+			
 			// aapt resource value: 0x7f100000
 			public const int menu_enter_driver_mode = 2131755008;
 			
 			// aapt resource value: 0x7f100001
 			public const int menu_fragment_new_card = 2131755009;
 			
+			// aapt resource value: 0x7f100006
+			public const int menu_main = 2131755014;
+			
 			// aapt resource value: 0x7f100002
 			public const int menu_new_user_activity = 2131755010;
 			
 			// aapt resource value: 0x7f100003
 			public const int menu_profile_edit = 2131755011;
+			
+			// aapt resource value: 0x7f100007
+			public const int profile_edit_menu = 2131755015;
 			
 			// aapt resource value: 0x7f100004
 			public const int refresh = 2131755012;
@@ -2794,6 +3138,9 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f070000
 			public const int beep1 = 2131165184;
 			
+			// aapt resource value: 0x7f070001
+			public const int Notification2 = 2131165185;
+			
 			static Raw() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -2809,6 +3156,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f080049
 			public const int ApplicationName = 2131230793;
+			
+			// aapt resource value: 0x7f08005c
+			public const int currentAppVersion = 2131230812;
 			
 			// aapt resource value: 0x7f080048
 			public const int Hello = 2131230792;
@@ -3035,6 +3385,9 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f08004e
 			public const int facebook_graphuser_image_url = 2131230798;
 			
+			// aapt resource value: 0x7f08005d
+			public const int help_email = 2131230813;
+			
 			// aapt resource value: 0x7f080059
 			public const int label_version_name = 2131230809;
 			
@@ -3082,6 +3435,9 @@ namespace RideShare.Droid {
 			
 			// aapt resource value: 0x7f080058
 			public const int terms_of_service_title = 2131230808;
+			
+			// aapt resource value: 0x7f08005e
+			public const int TermsOfServiceActivityTitle = 2131230814;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

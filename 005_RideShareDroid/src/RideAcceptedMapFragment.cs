@@ -50,7 +50,7 @@ namespace RideShare.Droid
         /// Kept only to skip repeated location events that carry the same Location object; a new
         /// object with equal coordinates still counts as an update.
         /// </summary>
-        Core.Location lastLocation;
+        Location lastLocation;
         /// <summary>
         /// Set when the ride ends, so that if the fragment resumes later it removes itself from the
         /// back stack instead of showing a finished ride.
@@ -215,15 +215,15 @@ namespace RideShare.Droid
             this.iHaveArrivedButton.Click += (sender, e) => {
                 // Commands run on a pool thread to keep the UI thread free. The event handlers
                 // that react to them switch back with RunOnUiThread.
-                ThreadPool.QueueUserWorkItem(o => ViewModel.ArrivedCommand.Execute(null));
+                ThreadPool.QueueUserWorkItem(o => ViewModel.ArrivedCommand.Execute(null).Subscribe());
             };
             this.passengerIsInButton.Click += (sender, e) => {
                 // Once the passenger is in, the CANCEL action is removed from the menu.
                 this.SetHasOptionsMenu(false);
-                ThreadPool.QueueUserWorkItem(o => ViewModel.StartRideCommand.Execute(null));
+                ThreadPool.QueueUserWorkItem(o => ViewModel.StartRideCommand.Execute(null).Subscribe());
             };
             this.rideIsOverButton.Click += (sender, e) => {
-                ThreadPool.QueueUserWorkItem(o => ViewModel.EndRideCommand.Execute(null));
+                ThreadPool.QueueUserWorkItem(o => ViewModel.EndRideCommand.Execute(null).Subscribe());
             };
 
             // The current offer's status is used only when there is no unfinished ride. This sets
@@ -310,7 +310,7 @@ namespace RideShare.Droid
             }
 
             var gpsProvider = new DroidGPSProvider ();
-            gpsProvider.SetAccuracyLevel(GPSAccuracyLevel.HIGH);
+            gpsProvider.SetAccuracyLevel(GPSAccuracyLevel.High);
             gpsProvider.StartLocationUpdates ();
             gpsProvider.ELocationUpdated += HandleELocationUpdated;
         }
@@ -398,7 +398,7 @@ namespace RideShare.Droid
                 (this.Activity as DrawerActivity).ClearBackStack();
                 // The back stack is cleared first, so going back from the rating screen does not
                 // return to the finished ride.
-                FragmentManager.BeginTransaction().Replace(Resource.Id.main_content, new RatePassengerFragment()).SetTransition(FragmentTransit.FragmentFade).AddToBackStack (null).Commit();
+                FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new RatePassengerFragment()).SetTransition(FragmentTransit.FragmentFade).AddToBackStack (null).Commit();
             });
         }
 
@@ -408,7 +408,7 @@ namespace RideShare.Droid
                 // The wording depends on whether the driver pressed CANCEL on this screen.
                 var message = rideCancelledByDriver ? "You canceled the ride" : "Passenger has canceled the ride";
                 HUDControls.Instance.ShowAlertWithButton("Ride canceled", message, "OK", () => {
-                    FragmentManager.BeginTransaction().Replace(Resource.Id.main_content, new DriverMapFragment()).Commit();
+                    FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new DriverMapFragment()).Commit();
                 });
             });
         }
@@ -578,7 +578,7 @@ namespace RideShare.Droid
                 // The flag is set before the command is queued so it is already true when the
                 // cancel event arrives.
                 rideCancelledByDriver = true;
-                ThreadPool.QueueUserWorkItem(o => ViewModel.CancelRideCommand.Execute(null));
+                ThreadPool.QueueUserWorkItem(o => ViewModel.CancelRideCommand.Execute(null).Subscribe());
             };
             return txt;
         }

@@ -14,19 +14,16 @@ using Android.Gms.Maps.Model;
 using Android.Locations;
 using Android.Runtime;
 using Android.Support.V4.Widget;
-using Android.Util;
-using Java.Security;
 using Rocket.Library.Common;
 using ReactiveUI;
+using Splat;
 using ReactiveUI.Android;
 using ReactiveUI.Mobile;
-using Rocket.Library.Common.Geocoding;
 using RideShare.Core;
 using RideShare.Core.Models;
 using RideShare.Core.Geocoding;
 using SQLite.Net.Platform.XamarinAndroid;
 using Rocket.Library.Pubnub.Droid;
-using Android.Views.InputMethods;
 
 namespace RideShare.Droid {
 	[Application (Theme="@style/RideShareDroid", Debuggable=false)]
@@ -96,6 +93,7 @@ namespace RideShare.Droid {
 			LanreLixSDK.ApplicationId = "YOUR_LANRELIX_APPLICATION_ID";
 			LanreLixSDK.ApplicationSecret = "YOUR_LANRELIX_APPLICATION_SECRET";
 			LanreLixSDK.Init(typeof(DroidLogger), global::LanreLix.Logger.LogLevel.None);
+			LanreLixSDK.Dispatcher = new SaveLogDispatcher();
 			LanreLixSDK.Session.StartNewSession();
 			// Relies on AkavacheDatabasePath being set above.
 			BlobCache.Secure = new EncryptedBlobCache(AppSettings.AkavacheDatabasePath);
@@ -105,9 +103,9 @@ namespace RideShare.Droid {
 			new ReactiveUI.Android.Registrations().Register((f,t) => dependencyResolver.Register(f,t));
             new ReactiveUI.Mobile.Registrations().Register((f, t) => dependencyResolver.Register(f, t));
 
-			new Akavache.Registrations().Register(dependencyResolver.Register);
-			new Akavache.Mobile.Registrations().Register(dependencyResolver.Register);
-			new Akavache.Sqlite3.Registrations().Register(dependencyResolver.Register);
+			new Akavache.Registrations().Register((f, t) => dependencyResolver.Register(f, t));
+			new Akavache.Mobile.Registrations().Register((f, t) => dependencyResolver.Register(f, t));
+			new Akavache.Sqlite3.Registrations().Register((f, t) => dependencyResolver.Register(f, t));
 
 			dependencyResolver.Register(()=> new SQLitePlatformAndroid(), typeof(SQLite.Net.Interop.ISQLitePlatform));
 			dependencyResolver.Register(()=> new RideShare.Core.Geocoding.GoogleGeocoderAdapter.GoogleGeocoderAdapter(), typeof(IGeocoderAdapter));
@@ -121,11 +119,12 @@ namespace RideShare.Droid {
 
 			// All registrations are made on the local resolver first, and only then is it
 			// published to RxApp.
-			RxApp.DependencyResolver = dependencyResolver;
+			Locator.SetLocator(dependencyResolver);
 
             // Handlers are attached before Start so that events raised during startup reach them.
             App.Instance.UserLogged += UserLogged;
             App.Instance.LoginFailed += LoginFailed;
+            App.Instance.NewUserArrived += NewUserArrived;
             App.Instance.NewUserSuccess += UserLogged; //Handler takes care of both events
             App.Instance.GoToViewEvent += GoToViewEvent;
 			App.Instance.ForceDriverModeEvent += HandleForceDriverModeEvent;
@@ -222,6 +221,23 @@ namespace RideShare.Droid {
 
                     break;
 
+                case "DriverPreferences":
+                    currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new PreferencesFragment()).AddToBackStack("preferences").Commit();
+                    break;
+
+                case "ExitDriverMode":
+                    currentActivity.RunOnUiThread(() => new DrawerMenuAdapter(currentActivity).ChangeDriverMode(false));
+                    break;
+
+                case "SoftUpdate":
+                case "ForceUpdate":
+                    OpenUrl(AppSettings.AppUpdateUrl);
+                    break;
+
+                case "OpenUrl":
+                    OpenUrl(e.Aux);
+                    break;
+
                 case "ForceHomeGeocode":
                     Fragment mapFrag = currentActivity.FragmentManager.FindFragmentById(Resource.Id.content_frame);
 
@@ -243,7 +259,20 @@ namespace RideShare.Droid {
         void UserLogged(object sender, System.EventArgs e)
         {
             // Both login success and new-user success end up here.
+            var intent = new Intent(currentActivity, typeof(Activities.DrawerActivity));
+            intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
+            currentActivity.RunOnUiThread(() => currentActivity.StartActivity(intent));
             App.Instance.WakeUpCall();
+        }
+
+        void NewUserArrived(object sender, System.EventArgs e)
+        {
+            currentActivity.RunOnUiThread(() => currentActivity.StartActivity(typeof(NewUserActivity)));
+        }
+
+        void OpenUrl(string url)
+        {
+            currentActivity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
         }
   	}
 }

@@ -81,13 +81,13 @@ namespace RideShare.Droid
 		{
 			// Only switching on acts. Switching off does nothing.
 			if (makeDefaultSwitch.Checked) {
-				ViewModel.MakeDefaultCommand.Execute (null);
+				ViewModel.MakeDefaultCommand.Execute (null).Subscribe ();
 			}
 		}
 
 		void DeleteCard(object sender, EventArgs e)
 		{
-			ViewModel.RemoveCardCommand.Execute (null);
+			ViewModel.RemoveCardCommand.Execute (null).Subscribe ();
 		}
 	}
 }

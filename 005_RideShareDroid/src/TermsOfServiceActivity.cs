@@ -45,19 +45,19 @@ namespace RideShare.Droid
 			termsWeb.LoadUrl ("file:///android_asset/Content/Terms.html");
 		}
 
-		public void OnResume()
+		protected override void OnResume()
 		{
 			base.OnResume ();
 			RideShareApplication.currentActivity = this;
 		}
 
-		public void OnPause()
+		protected override void OnPause()
 		{
 			base.OnPause ();
 			RideShareApplication.currentActivity = this;
 		}
 
-		public void OnStart()
+		protected override void OnStart()
 		{
 			base.OnStart ();
 			RideShareApplication.currentActivity = this;

@@ -53,6 +53,12 @@ namespace RideShare.Stubs.Server
             s.MapPubnub();
             s.app.StartAsync().GetAwaiter().GetResult();
             s.Url = s.app.Urls.First().TrimEnd('/');
+            // Seeded pictures are paths on this server ("/pictures/..."), served below.
+            foreach (var u in s.Store.Users)
+            {
+                if (u.PictureUrl?.StartsWith("/") == true) u.PictureUrl = s.Url + u.PictureUrl;
+                if (u.CarPictureUrl?.StartsWith("/") == true) u.CarPictureUrl = s.Url + u.CarPictureUrl;
+            }
             s.udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, udpPort ?? s.Store.Settings.UdpPort));
             s.UdpPort = ((IPEndPoint)s.udp.Client.LocalEndPoint).Port;
             _ = s.ReceivePositions();
@@ -98,8 +104,12 @@ namespace RideShare.Stubs.Server
         }
 
         // PubNub: the subset of its HTTP protocol the app's client uses (API.md section 2).
+        // A 1x1 PNG stands for every profile and car picture.
+        static readonly byte[] Picture = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
+
         void MapPubnub()
         {
+            app.MapGet("/pictures/{name}", c => { c.Response.ContentType = "image/png"; return c.Response.Body.WriteAsync(Picture).AsTask(); });
             app.MapGet("/subscribe/{sub}/{channel}/{callback}/{timetoken}", async c =>
             {
                 var v = c.Request.RouteValues;

@@ -4,9 +4,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.App;
-using Android.Util;
 using RideShare.Core;
-using RideShare.Core.Services;
 
 namespace RideShare.Droid.Activities
 {

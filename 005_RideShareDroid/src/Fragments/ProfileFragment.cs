@@ -8,7 +8,6 @@ using Android.Widget;
 using Android.Content;
 using Android.Graphics.Drawables;
 using RideShare.Droid.Activities;
-using Android.Net.Http;
 using Xamarin.Facebook;
 
 namespace RideShare.Droid.Fragments

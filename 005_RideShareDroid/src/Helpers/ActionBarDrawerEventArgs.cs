@@ -1,0 +1,11 @@
+using System;
+
+namespace RideShare.Droid.Helpers
+{
+	/// <summary>
+	/// Arguments of ActionBarDrawerChangedEventHandler.
+	/// </summary>
+	public class ActionBarDrawerEventArgs : EventArgs
+	{
+	}
+}
