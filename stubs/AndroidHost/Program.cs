@@ -1,5 +1,5 @@
 // The stand-in device's console: `dotnet run --project stubs/AndroidHost [--data <dir>]`, then one command a line
-// on stdin (see Device); the screen is printed after each, followed by an empty line.
+// on stdin (see Device); the screen is printed after each, followed by an empty line and the prompt "> ".
 using System;
 
 namespace AndroidHost
@@ -23,16 +23,22 @@ namespace AndroidHost
                 return 1;
             }
             screens.WriteLine(device.Screen());
+            screens.Write("> ");
             screens.Flush();
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line == "")
+                {
+                    screens.Write("> ");
+                    screens.Flush();
                     continue;
+                }
                 if (line == "quit")
                     break;
                 screens.WriteLine(device.Do(line));
+                screens.Write("> ");
                 screens.Flush();
             }
             return 0;
