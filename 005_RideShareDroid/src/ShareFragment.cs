@@ -170,6 +170,7 @@ namespace RideShare.Droid
 		{
 			Bundle feedParamas = new Bundle();
 			feedParamas.PutString ("link", null);
+			feedParamas.PutString ("description", ViewModel.ShareMessages.Facebook);
 
 			var session = Session.OpenActiveSessionFromCache(Activity); 
 

@@ -90,6 +90,19 @@ namespace RideShare.Tests
 			}
 		}
 
+		[Fact]
+		public void ShareButtonsSendTheReferralTexts()
+		{
+			using (var world = new World()) {
+				var alex = SignedIn(world, 4);
+				Assert.Contains("type=message/rfc822", alex.Do("tap emailShareButton"));
+				Assert.Contains("Sign up with my code ALEXR10", alex.Screen);
+				Assert.Contains("data=smsto: sms_body=Get $10 off your first CyveTix ride with my code ALEXR10", alex.Do("tap smsShareButton"));
+				Assert.Contains("package=com.twitter.android android.intent.extra.TEXT=Getting around Sydney with CyveTix - use code ALEXR10", alex.Do("tap twitterShareButton"));
+				Assert.Contains("description=I ride with CyveTix in Sydney. Use my code ALEXR10", alex.Do("tap facebookShareButton"));
+			}
+		}
+
 		/// <summary>Alex signed in at Town Hall, the welcome message closed, on the drawer row's screen.</summary>
 		static Phone SignedIn(World world, int drawerRow)
 		{
