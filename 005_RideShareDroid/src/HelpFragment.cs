@@ -16,7 +16,9 @@ namespace RideShare.Droid
 	{
 		Button btnHowItWorks;
 		Button btnEmailUs;
+		Button btnSendLogs;
 		TextView txtCurrentVersion;
+		HelpViewModel viewModel = new HelpViewModel();
 
 		public HelpFragment()
 		{
@@ -28,6 +30,7 @@ namespace RideShare.Droid
 		{
 			btnHowItWorks = view.FindViewById<Button>(Resource.Id.HelpHowItWorks);
 			btnEmailUs = view.FindViewById<Button>(Resource.Id.HelpEmailUs);
+			btnSendLogs = view.FindViewById<Button>(Resource.Id.HelpSendLogs);
 			txtCurrentVersion= view.FindViewById <TextView> (Resource.Id.versionText);
 		}
 
@@ -57,6 +60,7 @@ namespace RideShare.Droid
 				email.SetType("message/rfc822");
 				StartActivity(email);
 			};
+			btnSendLogs.Click +=  (sender, e) => viewModel.SendLogsCommand.Execute(null).Subscribe();
 			// The version name is read from the installed package, so it always matches the build
 			// that is running.
 			txtCurrentVersion.Text = GetString (Resource.String.currentAppVersion , Activity.PackageManager.GetPackageInfo (Activity.PackageName, 0).VersionName);

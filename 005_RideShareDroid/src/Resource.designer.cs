@@ -2072,6 +2072,9 @@ namespace RideShare.Droid {
 			// aapt resource value: 0x7f0a0152
 			public const int HelpHowItWorks = 2131362130;
 			
+			// aapt resource value: 0x7f0a0179
+			public const int HelpSendLogs = 2131362169;
+			
 			// aapt resource value: 0x7f0a0014
 			public const int home = 2131361812;
 			

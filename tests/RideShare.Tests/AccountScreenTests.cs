@@ -1,3 +1,5 @@
+using System.Reflection;
+using RideShare.Stubs.Server;
 using Xunit;
 
 namespace RideShare.Tests
@@ -100,6 +102,22 @@ namespace RideShare.Tests
 				Assert.Contains("data=smsto: sms_body=Get $10 off your first CyveTix ride with my code ALEXR10", alex.Do("tap smsShareButton"));
 				Assert.Contains("package=com.twitter.android android.intent.extra.TEXT=Getting around Sydney with CyveTix - use code ALEXR10", alex.Do("tap twitterShareButton"));
 				Assert.Contains("description=I ride with CyveTix in Sydney. Use my code ALEXR10", alex.Do("tap facebookShareButton"));
+			}
+		}
+
+		[Fact]
+		public void HelpShowsHowItWorksMailsUsAndSendsTheLogs()
+		{
+			using (var world = new World()) {
+				var alex = SignedIn(world, 5);
+				Assert.Contains("versionText \"Version 2.1\"", alex.Screen);
+				Assert.Contains("android.intent.extra.EMAIL=[support@carpool.example]", alex.Do("tap HelpEmailUs"));
+				Assert.Contains("ViewPager loginPages page 0/4", alex.Do("tap HelpHowItWorks"));
+				alex.Do("back");
+				alex.Do("tap HelpSendLogs");
+				alex.WaitFor("Thank you");
+				var logs = ((Store)typeof(ServerApp).GetField("Store", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(world.Server)).Logs;
+				Assert.Contains(logs, l => l.Contains("Wake Up Call success: SYD"));
 			}
 		}
 
