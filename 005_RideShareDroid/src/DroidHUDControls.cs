@@ -237,7 +237,16 @@ namespace RideShare.Droid
 
         void IHUDControls.ShowPopupImage (string imageUrl)
         {
-            throw new NotSupportedException ();
+            SetCurrentActivity();
+
+            activity.RunOnUiThread ( ()=>{
+                var image = new ImageView (activity);
+                new DroidImageLoader ().GetImageBitmapFromUrl (imageUrl, image);
+                alertDialog = new AlertDialog.Builder (activity).Create();
+                alertDialog.SetView (image);
+                alertDialog.SetButton ("OK", delegate { DismissAlert(); });
+                alertDialog.Show();
+            });
         }
 
         #endregion

@@ -253,7 +253,12 @@ namespace RideShare.Droid {
 
         void LoginFailed(object sender, System.EventArgs e)
         {
-            HUDControls.Instance.ShowAlertWithButton("Oops", "Login attempt failed, check your connection and try again.", "OK");
+            // The wake-up call's 401 (sent by App) has logged the user out: OK opens the login pager, as the profile's logout does.
+            HUDControls.Instance.ShowAlertWithButton("Oops", "Login attempt failed, check your connection and try again.", "OK", sender == null ? null : (Action)(() => {
+                var intent = new Intent(currentActivity, typeof(Activities.LoginActivity));
+                intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
+                currentActivity.StartActivity(intent);
+            }));
         }
 
         void UserLogged(object sender, System.EventArgs e)

@@ -53,12 +53,14 @@ namespace RideShare.Stubs.Server
             s.MapPubnub();
             s.app.StartAsync().GetAwaiter().GetResult();
             s.Url = s.app.Urls.First().TrimEnd('/');
-            // Seeded pictures are paths on this server ("/pictures/..."), served below.
+            // Seeded pictures (and image messages of the day) are paths on this server ("/pictures/..."), served below.
             foreach (var u in s.Store.Users)
             {
                 if (u.PictureUrl?.StartsWith("/") == true) u.PictureUrl = s.Url + u.PictureUrl;
                 if (u.CarPictureUrl?.StartsWith("/") == true) u.CarPictureUrl = s.Url + u.CarPictureUrl;
             }
+            foreach (var m in s.Store.Areas.Select(a => a.Motd).Where(m => m?.Type == 2 && m.Content?.StartsWith("/") == true))
+                m.Content = s.Url + m.Content;
             s.udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, udpPort ?? s.Store.Settings.UdpPort));
             s.UdpPort = ((IPEndPoint)s.udp.Client.LocalEndPoint).Port;
             _ = s.ReceivePositions();

@@ -15,12 +15,16 @@ namespace RideShare.Tests
 	/// </summary>
 	sealed class World : IDisposable
 	{
-		public readonly ServerApp Server = ServerApp.Start("http://127.0.0.1:0", 6969);
+		public readonly ServerApp Server;
 		readonly List<Phone> phones = new List<Phone>();
 
-		public Phone Phone(string facebookId = "1000001", string firstName = "Alex", string lastName = "Rider")
+		/// <summary>serverData: the server's data folder (default: stubs/Server/data).</summary>
+		public World(string serverData = null) { Server = ServerApp.Start("http://127.0.0.1:0", 6969, serverData); }
+
+		/// <summary>dataDir: the device's folder, e.g. another phone's DataDir to start the app again on its files.</summary>
+		public Phone Phone(string facebookId = "1000001", string firstName = "Alex", string lastName = "Rider", string dataDir = null)
 		{
-			var phone = new Phone(this, facebookId, firstName, lastName);
+			var phone = new Phone(this, facebookId, firstName, lastName, dataDir);
 			phones.Add(phone);
 			return phone;
 		}
@@ -44,10 +48,12 @@ namespace RideShare.Tests
 
 		public string Screen { get; private set; }
 
-		public Phone(World world, string facebookId, string firstName, string lastName)
+		public readonly string DataDir;
+
+		public Phone(World world, string facebookId, string firstName, string lastName, string dataDir)
 		{
 			var url = world.Server.Url;
-			var data = Path.Combine(TestSetup.DataDir, "device-" + Guid.NewGuid().ToString("N"));
+			var data = DataDir = dataDir ?? Path.Combine(TestSetup.DataDir, "device-" + Guid.NewGuid().ToString("N"));
 			var start = new ProcessStartInfo("dotnet") {
 				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
 			};
