@@ -114,11 +114,6 @@ namespace RideShare.Core
                 AppSettings.DriverHash = s.DriverChannelHash;
                 AppSettings.DriverUdpHash = s.UdpHash;
 
-                // Sends one position and heartbeat right away (due time 0), then every 20000 ms.
-                // The timer is only disposed in ExitDriverMode, so entering driver mode twice
-                // without exiting leaves the earlier timer running.
-                UDPKeepAliver = new Timer(UDPKeepAliverCallback, null, 0, 20000);
-
                 // A failure to resolve the UDP endpoint is logged and login still completes. The
                 // GPS handler may then be left unattached, so positions go out only through the
                 // keep-alive timer, if at all.
@@ -132,6 +127,12 @@ namespace RideShare.Core
                 {
                     LanreLixSDK.Logger.Error("Failed to resolve UDP server address, app will not send driver position information", e);
                 }
+
+                // Sends one position and heartbeat right away (due time 0), so it starts only once
+                // the UDP endpoint is set, then every 20000 ms.
+                // The timer is only disposed in ExitDriverMode, so entering driver mode twice
+                // without exiting leaves the earlier timer running.
+                UDPKeepAliver = new Timer(UDPKeepAliverCallback, null, 0, 20000);
 
                 ConnectToPubnub();
                 // Set only after ConnectToPubnub is called, not once it has connected. IsActive

@@ -178,6 +178,7 @@ namespace RideShare.Droid
 			ViewModel.UnsubscribeEvents ();
 			ViewModel.RideRequestArrived -= ShowDriverView;
 			ViewModel.RideRequestTimeout -= HideDriverView;
+			ViewModel.RideAcceptedEvent -= RideAccepted;
 			droidGPSProvider.StopLocationUpdates ();
 			droidGPSProvider.ELocationUpdated -= HandleELocationUpdated;
 
@@ -359,7 +360,7 @@ namespace RideShare.Droid
 			passengeAddressText.Text = ViewModel.RideOffer.OfferAddress;
 			// The passenger rating is halved before display, so a 10-point value fills the 5-star
 			// bar. For example, 8 shows as 4 stars.
-			passengerRating.Rating = (float)(ViewModel.RideOffer.PassengerRating/2);
+			passengerRating.Rating = ViewModel.RideOffer.PassengerRating/2f;
 			if (ViewModel.RideOffer.PassengerPicture != null) {
 				LanreLixSDK.Logger.Info ("PASSENGER PICTURE LOADING....");
 				imUser = new DroidImageLoader ();

@@ -137,7 +137,7 @@ namespace RideShare.Droid
 
             /// <summary>
             /// The new level only takes effect in OnConnected, so a live client is stopped and
-            /// flagged to reconnect.
+            /// connected again.
             /// </summary>
             public void SetAccuracyLevel(GPSAccuracyLevel level)
             {
@@ -145,9 +145,9 @@ namespace RideShare.Droid
                 if (locationClient.IsConnected)
                 {
                     StopLocationUpdates();
-                    // The flag is read in OnDisconnected, which calls StartLocationUpdates again
-                    // with the new level.
-                    shouldReconnectOnDisconnect = true;
+                    // Disconnect does not call OnDisconnected, so the client is connected again
+                    // here, with the new level.
+                    StartLocationUpdates();
                 }
             }
 

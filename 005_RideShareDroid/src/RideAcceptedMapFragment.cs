@@ -196,7 +196,7 @@ namespace RideShare.Droid
             this.OneWayBind(this.ViewModel, x => x.ArrivalTime, x => x.driverETATextView.Text);
             this.OneWayBind(this.ViewModel, x => x.RideOffer.PassengerName, x => x.passengerNameTextView.Text);
             this.OneWayBind(this.ViewModel, x => x.RideOffer.OfferAddress, x => x.passengerAddressTextView.Text);
-            this.OneWayBind(this.ViewModel, x => x.RideOffer.PassengerRating, x => x.passengerRating.Rating);
+            this.OneWayBind(this.ViewModel, x => x.PassengerRating, x => x.passengerRating.Rating);
 
             // Subscribed here in BindViewModel, which runs from OnStart, and removed in OnStop, so
             // ride events are only handled while the fragment is visible.

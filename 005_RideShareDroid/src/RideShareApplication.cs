@@ -170,11 +170,10 @@ namespace RideShare.Droid {
 
 		void HandleForceDriverModeEvent (AreaInfoJsonEntity rideInfo)
 		{
-			// The adapter is built now from the activity current at event time, while the queued
-			// action below may run later.
-			var drawer = new DrawerMenuAdapter(currentActivity);
+			// The drawer's own switch is turned on, so it shows driver mode and later TurnOnDriverMode
+			// calls find it already on.
 			PendingActions.Add(()=>{
-				drawer.ChangeDriverMode(true);
+				((Activities.DrawerActivity)currentActivity).TurnOnDriverMode();
 				App.Instance.DriverMode.UnfinishedRide = rideInfo;
 				currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new DriverMapFragment ()).Commit ();
 			});
@@ -222,7 +221,7 @@ namespace RideShare.Droid {
                     break;
 
                 case "DriverPreferences":
-                    currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new PreferencesFragment()).AddToBackStack("preferences").Commit();
+                    currentActivity.RunOnUiThread(() => currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new PreferencesFragment()).AddToBackStack("preferences").Commit());
                     break;
 
                 case "ExitDriverMode":
