@@ -409,6 +409,12 @@ namespace RideShare.Core
           HUDControls.Instance.ShowErrorWithStatus ("CyveTix is not available in this area yet");
           App.Instance.SendGAEvent ("Conversion", "NotAvailableOnTheArea");
 
+          if (ShowRequestStatus != null) {
+
+            ShowRequestStatus (false);
+
+          }
+
         } else if (!DriversAvailable) {
           
           HUDControls.Instance.ShowErrorWithStatus ("All drivers are busy right now");
@@ -670,7 +676,7 @@ namespace RideShare.Core
 
         LanreLix.Core.LanreLixSDK.Logger.Debug ("Calling directions service to calculate the driver arrival time");
 
-        var arrivalTime =  await GeocodeService.Instance.CalculateArrivalTime (DriverPosition, new Location (CurrentLocation [0], CurrentLocation [1]), cancellationToken);
+        var arrivalTime =  await GeocodeService.Instance.CalculateArrivalTime (DriverPosition, App.Instance.CurrentRide.PickupLocation, cancellationToken);
 
         // A duration of zero or less leaves ETA unchanged and only resets the status label.
         if (arrivalTime.DurationInt > 0) {

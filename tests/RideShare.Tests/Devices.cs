@@ -15,8 +15,14 @@ namespace RideShare.Tests
 	/// </summary>
 	sealed class World : IDisposable
 	{
-		public readonly ServerApp Server = ServerApp.Start("http://127.0.0.1:0", 6969);
+		public readonly ServerApp Server;
 		readonly List<Phone> phones = new List<Phone>();
+
+		/// <summary>dataDir: the server's seed folder, stubs/Server/data when null.</summary>
+		public World(string dataDir = null)
+		{
+			Server = ServerApp.Start("http://127.0.0.1:0", 6969, dataDir);
+		}
 
 		public Phone Phone(string facebookId = "1000001", string firstName = "Alex", string lastName = "Rider")
 		{
