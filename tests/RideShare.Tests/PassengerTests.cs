@@ -46,10 +46,14 @@ namespace RideShare.Tests
 			using (var world = new World()) {
 				var alex = SignedIn(world);
 				alex.Do("tap address_text");
-				alex.WaitFor("Sydney Town Hall");
-				// Each key asks again and replies may come in any order: every prefix of "queen" finds the building.
-				alex.Do("type addressSearch queen");
-				alex.WaitFor("Queen Victoria Building, 455 George St, Sydney");
+				alex.WaitFor("AddressResolutionActivity");
+				// The screen asks for the places near and for its address at once, and each key asks again; replies
+				// come in any order, but every prefix of "queen" finds the building.
+				for (int i = 0; !alex.Screen.Contains("Queen Victoria Building, 455 George St, Sydney"); i++) {
+					Assert.True(i < 10, alex.Screen);
+					alex.Do("type addressSearch queen");
+					alex.Do("wait 0.5");
+				}
 				alex.Do("tap Queen Victoria Building, 455 George St, Sydney");
 				Assert.Contains("map camera -33.8718,151.2067", alex.WaitFor("DrawerActivity"));
 				alex.WaitFor("address_text \"455 George St, Sydney NSW 2000, Australia\"");
@@ -62,7 +66,7 @@ namespace RideShare.Tests
 			using (var world = new World()) {
 				var dana = OnDuty(world);
 				var alex = SignedIn(world);
-				alex.WaitFor("minutes away");
+				alex.WaitFor("ic_pin_car");
 				Request(alex);
 				alex.WaitFor("ADD CREDIT CARD");
 				alex.Do("tap ADD CREDIT CARD");
@@ -75,7 +79,7 @@ namespace RideShare.Tests
 				alex.Do("menu SAVE");
 				alex.WaitFor("**** 1111");
 				alex.Do("tap left_drawer 0");
-				alex.WaitFor("minutes away");
+				alex.WaitFor("ic_pin_car");
 				Request(alex);
 				var hash = RideHash(world, alex);
 				Assert.Contains("wait_driver_layout", alex.Screen);
@@ -102,6 +106,8 @@ namespace RideShare.Tests
 				Call(dana.Http, "POST", "ride/" + hash + "/finish", "{\"toll_amount\":2}");
 				screen = alex.WaitFor("DonateAndRateActivity");
 				Assert.Contains("Suggested donation is $6", screen);
+				alex.Do("menu DONATE");
+				alex.WaitFor("requestRideButton");
 			}
 		}
 
@@ -119,7 +125,7 @@ namespace RideShare.Tests
 				var dana = OnDuty(world);
 				Call(SignIn(world, "1000001"), "POST", "payment", "{\"number\":\"4111111111111111\",\"name\":\"Alex Rider\",\"cvv\":\"123\",\"expiration\":\"12/30\"}");
 				var alex = SignedIn(world);
-				alex.WaitFor("minutes away");
+				alex.WaitFor("ic_pin_car");
 				Request(alex);
 				while (!alex.Do("tap cancelRequestRideButton").Contains("Are you sure you want to cancel this ride request?"))
 					alex.Do("wait 0.2");
@@ -127,7 +133,7 @@ namespace RideShare.Tests
 				alex.WaitFor("requestRideButton");
 				Assert.Contains("ERR0038", Call(SignIn(world, "1000001"), "GET", "ride/status", null, false));
 
-				alex.WaitFor("minutes away");
+				alex.WaitFor("ic_pin_car");
 				Request(alex);
 				var hash = RideHash(world, alex);
 				Call(dana.Http, "POST", "ride/" + hash + "/accept");
