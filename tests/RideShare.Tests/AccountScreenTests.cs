@@ -12,8 +12,8 @@ namespace RideShare.Tests
 		{
 			using (var world = new World()) {
 				var alex = SignedIn(world, 2);
-				AddCard(alex, "4242424242424242", "12/30");
-				AddCard(alex, "5555555555554444", "11/29");
+				alex.AddCard("4242424242424242");
+				alex.AddCard("5555555555554444", "11/29");
 				Assert.Contains("[1] **** **** **** 4444", alex.Screen);
 				alex.Do("tap cardListView 1");
 				Assert.Contains("makeDefaultSwitch \"DEFAULT CARD\" off", alex.Screen);
@@ -124,27 +124,11 @@ namespace RideShare.Tests
 		/// <summary>Alex signed in at Town Hall, the welcome message closed, on the drawer row's screen.</summary>
 		static Phone SignedIn(World world, int drawerRow)
 		{
-			var alex = world.Phone();
-			alex.Do("tap loginButton");
-			alex.WaitFor("DrawerActivity");
-			alex.Do("gps -33.8732 151.2061");
-			alex.WaitFor("Welcome to Sydney");
-			alex.Do("tap OK");
+			var alex = world.Phone().SignedIn();
 			alex.Do("tap left_drawer " + drawerRow);
 			for (int i = 0; i < 100 && alex.Screen.Contains("hud:"); i++)
 				alex.Do("wait 0.3");
 			return alex;
-		}
-
-		static void AddCard(Phone phone, string number, string expiration)
-		{
-			phone.Do("tap addCardButton");
-			phone.Do("type cardNumberEditText " + number);
-			phone.Do("type cardHolderNameEditText Alex Rider");
-			phone.Do("type cardCVVEditText 123");
-			phone.Do("type cardExpirationEditText " + expiration);
-			phone.Do("menu SAVE");
-			phone.WaitFor("**** " + number.Substring(12));
 		}
 
 		static string ApplyVoucher(Phone phone, string code)

@@ -10,8 +10,7 @@ namespace RideShare.Tests
 			using (var world = new World()) {
 				var alex = world.Phone();
 				Assert.Contains("LoginActivity", alex.Screen);
-				alex.Do("tap loginButton");
-				alex.WaitFor("DrawerActivity");
+				alex.LogIn();
 				alex.Do("gps -33.8732 151.2061");
 				var screen = alex.WaitFor("483 George St");
 				Assert.Contains("map camera -33.8732,151.2061", screen);

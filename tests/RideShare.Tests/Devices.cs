@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Threading;
+using RideShare.Core;
 using RideShare.Stubs.Server;
 using Xunit;
 
@@ -15,11 +20,32 @@ namespace RideShare.Tests
 	/// </summary>
 	sealed class World : IDisposable
 	{
+		/// <summary>Sydney Town Hall's geohash.</summary>
+		public static readonly string TownHall = Geohash.Encode(-33.8732, 151.2061);
+
 		public readonly ServerApp Server;
 		readonly List<Phone> phones = new List<Phone>();
 
-		/// <summary>serverData: the server's data folder (default: stubs/Server/data).</summary>
-		public World(string serverData = null) { Server = ServerApp.Start("http://127.0.0.1:0", 6969, serverData); }
+		/// <summary>With a setting, the server runs on a copy of stubs/Server/data with the setting changed and, if given, Sydney's message of the day.</summary>
+		public World(string setting = null, JsonNode value = null, string sydneyMotd = null)
+		{
+			string data = null;
+			if (setting != null) {
+				data = Path.Combine(TestSetup.DataDir, "server-" + Guid.NewGuid().ToString("N"));
+				Directory.CreateDirectory(data);
+				foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
+					File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+				var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "settings.json")));
+				settings[setting] = value;
+				File.WriteAllText(Path.Combine(data, "settings.json"), settings.ToJsonString());
+				if (sydneyMotd != null) {
+					var areas = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "areas.json")));
+					areas[0]["motd"] = JsonNode.Parse(sydneyMotd);
+					File.WriteAllText(Path.Combine(data, "areas.json"), areas.ToJsonString());
+				}
+			}
+			Server = ServerApp.Start("http://127.0.0.1:0", 6969, data);
+		}
 
 		/// <summary>dataDir: the device's folder, e.g. another phone's DataDir to start the app again on its files.</summary>
 		public Phone Phone(string facebookId = "1000001", string firstName = "Alex", string lastName = "Rider", string dataDir = null)
@@ -27,6 +53,27 @@ namespace RideShare.Tests
 			var phone = new Phone(this, facebookId, firstName, lastName, dataDir);
 			phones.Add(phone);
 			return phone;
+		}
+
+		/// <summary>Dana logged in as a driver by HTTP at the point, once the server has her UDP position.</summary>
+		public Caller OnDuty(double latitude, double longitude)
+		{
+			var dana = new Caller(this, "1000002");
+			dana.Udp = (string)dana.Call("POST", "driver/login")["udp_hash"];
+			dana.Move(latitude, longitude);
+			var alex = new Caller(this);
+			Until(() => alex.Call("GET", "driver/nearest/" + Geohash.Encode(latitude, longitude)).AsArray().Count > 0);
+			return dana;
+		}
+
+		/// <summary>Polls until the condition holds; fails after the seconds.</summary>
+		public static void Until(Func<bool> condition, int seconds = 10)
+		{
+			var end = DateTime.UtcNow.AddSeconds(seconds);
+			while (!condition()) {
+				Assert.True(DateTime.UtcNow < end, "not within " + seconds + " s");
+				Thread.Sleep(100);
+			}
 		}
 
 		public void Dispose()
@@ -84,6 +131,35 @@ namespace RideShare.Tests
 			return Screen;
 		}
 
+		/// <summary>Taps login and waits for the map.</summary>
+		public string LogIn()
+		{
+			Do("tap loginButton");
+			return WaitFor("DrawerActivity");
+		}
+
+		/// <summary>Logged in with a GPS fix ("lat lon", Town Hall unless given), the message of the day closed.</summary>
+		public Phone SignedIn(string gps = "-33.8732 151.2061")
+		{
+			LogIn();
+			Do("gps " + gps);
+			WaitFor("Welcome to Sydney");
+			Do("tap OK");
+			return this;
+		}
+
+		/// <summary>Adds a card on the payment screen and waits for it in the list.</summary>
+		public void AddCard(string number, string expiration = "12/30")
+		{
+			Do("tap addCardButton");
+			Do("type cardNumberEditText " + number);
+			Do("type cardHolderNameEditText Alex Rider");
+			Do("type cardCVVEditText 123");
+			Do("type cardExpirationEditText " + expiration);
+			Do("menu SAVE");
+			WaitFor("**** " + number.Substring(12));
+		}
+
 		/// <summary>Lets the app run until the screen shows the text.</summary>
 		public string WaitFor(string text, int seconds = 30)
 		{
@@ -136,6 +212,46 @@ namespace RideShare.Tests
 				if (!process.WaitForExit(5000))
 					process.Kill(true);
 			} catch (Exception) {
+			}
+		}
+	}
+
+	/// <summary>A user played by plain HTTP calls to the server as the other party; a driver also sends UDP positions.</summary>
+	class Caller
+	{
+		readonly HttpClient http = new HttpClient();
+		readonly World world;
+		/// <summary>The reply to user/login.</summary>
+		public readonly JsonNode Login;
+		/// <summary>The driver's udp_hash from driver/login.</summary>
+		public string Udp;
+
+		public Caller(World world, string facebookId = "1000001")
+		{
+			this.world = world;
+			Login = Call("POST", "user/login", new { facebook_id = facebookId });
+			http.DefaultRequestHeaders.Add("Authorization", "Token " + Login["token"]);
+		}
+
+		/// <summary>The reply; ok says whether the call must succeed (true), fail (false) or either (null).</summary>
+		public JsonNode Call(string method, string path, object body = null, bool? ok = true)
+		{
+			var request = new HttpRequestMessage(new HttpMethod(method), world.Server.Url + "/" + path);
+			if (body != null)
+				request.Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
+			var response = http.Send(request);
+			var text = response.Content.ReadAsStringAsync().Result;
+			Assert.True(ok == null || response.IsSuccessStatusCode == ok, method + " " + path + " -> " + (int)response.StatusCode + " " + text);
+			return JsonNode.Parse(text);
+		}
+
+		public void AddCard(string number) => Call("POST", "payment", new { number, name = "Alex Rider", cvv = "123", expiration = "12/30" });
+
+		public void Move(double latitude, double longitude)
+		{
+			using (var udp = new UdpClient()) {
+				var datagram = Encoding.UTF8.GetBytes(Udp + "|" + Geohash.Encode(latitude, longitude));
+				udp.Send(datagram, datagram.Length, "127.0.0.1", world.Server.UdpPort);
 			}
 		}
 	}

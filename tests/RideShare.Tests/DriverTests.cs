@@ -1,10 +1,6 @@
-using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
-using RideShare.Core;
 using Xunit;
 
 namespace RideShare.Tests
@@ -14,13 +10,11 @@ namespace RideShare.Tests
 	/// </summary>
 	public class DriverTests
 	{
-		static readonly string TownHall = Geohash.Encode(-33.8732, 151.2061);
-
 		[Fact]
 		public void DriverModeLogsInSendsPositionsAndLogsOut()
 		{
 			using (var world = new World()) {
-				var dana = SignedIn(world.Phone("1000002", "Dana", "Driver"));
+				var dana = world.Phone("1000002", "Dana", "Driver").SignedIn("-33.8718 151.2067");
 				dana.Do("check DriverMode on");
 				// The first time the preferences screen (no view) lies over the driver map; back returns to the map.
 				dana.WaitFor("DrawerActivity \"DRIVER MODE\"");
@@ -29,11 +23,11 @@ namespace RideShare.Tests
 				Assert.Contains("driverHomeMapView", map);
 				Assert.DoesNotContain("MapView map ", map);
 				var alex = new Passenger(world);
-				Until(() => alex.Call("GET", "driver/nearest/" + TownHall).GetArrayLength() == 1);
+				World.Until(() => alex.Call("GET", "driver/nearest/" + World.TownHall).AsArray().Count == 1);
 
 				dana.Do("check DriverMode off");
 				dana.WaitFor("request_ride_layout");
-				Until(() => alex.Call("GET", "driver/nearest/" + TownHall).GetArrayLength() == 0);
+				World.Until(() => alex.Call("GET", "driver/nearest/" + World.TownHall).AsArray().Count == 0);
 			}
 		}
 
@@ -41,7 +35,7 @@ namespace RideShare.Tests
 		public void NoDriverAppliesAndThenDrives()
 		{
 			using (var world = new World()) {
-				var alex = SignedIn(world.Phone());
+				var alex = world.Phone().SignedIn("-33.8718 151.2067");
 				alex.Do("check DriverMode on");
 				alex.WaitFor("DrawerActivity \"BECOME A DRIVER\"");
 				Assert.Contains("DriverMode off", alex.Screen);
@@ -58,7 +52,7 @@ namespace RideShare.Tests
 				alex.WaitFor("DrawerActivity \"DRIVER MODE\"");
 				Assert.Contains("driverHomeMapView", alex.Do("back"));
 				var dana = new Passenger(world, "1000002");
-				Until(() => dana.Call("GET", "driver/nearest/" + TownHall).GetArrayLength() == 1);
+				World.Until(() => dana.Call("GET", "driver/nearest/" + World.TownHall).AsArray().Count == 1);
 			}
 		}
 
@@ -72,7 +66,7 @@ namespace RideShare.Tests
 				Assert.Contains("acceptRideFirstname \"Alex Rider\"", offer);
 				Assert.Contains("passengerRatingBar rating 4.5", offer);
 				Assert.Contains("sound playing", offer);
-				Until(() => Regex.IsMatch(dana.Do("wait 0.3"), "acceptRideBtn \"[12][0-9]\""));
+				World.Until(() => Regex.IsMatch(dana.Do("wait 0.3"), "acceptRideBtn \"[12][0-9]\""));
 
 				dana.Do("tap acceptRideBtn");
 				var ride = dana.WaitFor("I HAVE ARRIVED");
@@ -100,8 +94,8 @@ namespace RideShare.Tests
 				dana.WaitFor("driverHomeMapView");
 
 				// 4 + 1.6 a km + 0.3 a minute + the toll.
-				var finished = alex.Messages().Single(m => m.GetProperty("status").GetString() == "finished");
-				Assert.Equal(11, finished.GetProperty("suggested_donation").GetDouble());
+				var finished = alex.Messages().Single(m => (string)m["status"] == "finished");
+				Assert.Equal(11, (double)finished["suggested_donation"]);
 			}
 		}
 
@@ -117,7 +111,7 @@ namespace RideShare.Tests
 				dana.Do("menu CANCEL");
 				dana.Do("tap Cancel Ride");
 				dana.WaitFor("You canceled the ride");
-				Assert.Contains(alex.Messages(), m => m.GetProperty("status").GetString() == "canceled");
+				Assert.Contains(alex.Messages(), m => (string)m["status"] == "canceled");
 				dana.Do("tap OK");
 				dana.WaitFor("driverHomeMapView");
 			}
@@ -137,8 +131,7 @@ namespace RideShare.Tests
 				dana.Dispose();
 
 				var again = world.Phone("1000002", "Dana", "Driver");
-				again.Do("tap loginButton");
-				again.WaitFor("DrawerActivity");
+				again.LogIn();
 				again.Do("gps -33.8718 151.2067");
 				again.WaitFor("You have an unfinished ride");
 				again.Do("tap OK");
@@ -160,20 +153,10 @@ namespace RideShare.Tests
 			}
 		}
 
-		static Phone SignedIn(Phone phone)
-		{
-			phone.Do("tap loginButton");
-			phone.WaitFor("DrawerActivity");
-			phone.Do("gps -33.8718 151.2067");
-			phone.WaitFor("Welcome to Sydney");
-			phone.Do("tap OK");
-			return phone;
-		}
-
 		/// <summary>Dana signed in, in driver mode on the driver map.</summary>
 		static Phone Driving(World world)
 		{
-			var dana = SignedIn(world.Phone("1000002", "Dana", "Driver"));
+			var dana = world.Phone("1000002", "Dana", "Driver").SignedIn("-33.8718 151.2067");
 			dana.Do("check DriverMode on");
 			dana.WaitFor("DrawerActivity \"DRIVER MODE\"");
 			dana.Do("back");
@@ -185,55 +168,31 @@ namespace RideShare.Tests
 		static Passenger Requesting(World world)
 		{
 			var alex = new Passenger(world);
-			alex.Call("POST", "payment", new { area_code = "SYD", number = "4111111111111111", name = "Alex Rider", cvv = "123", label = "me", expiration = "12/30" });
-			Until(() => alex.Call("GET", "driver/nearest/" + TownHall).GetArrayLength() == 1);
-			alex.Call("POST", "ride", new { address = "483 George St, Sydney NSW 2000, Australia", position = TownHall });
+			alex.AddCard("4111111111111111");
+			World.Until(() => alex.Call("GET", "driver/nearest/" + World.TownHall).AsArray().Count == 1);
+			alex.Call("POST", "ride", new { address = "483 George St, Sydney NSW 2000, Australia", position = World.TownHall });
 			return alex;
 		}
 
-		static void Until(Func<bool> condition, int seconds = 10)
+		/// <summary>A user played by HTTP calls, subscribed to their PubNub channel from now on.</summary>
+		sealed class Passenger : Caller
 		{
-			var end = DateTime.UtcNow.AddSeconds(seconds);
-			while (!condition()) {
-				Assert.True(DateTime.UtcNow < end, "not within " + seconds + " s");
-				System.Threading.Thread.Sleep(200);
-			}
-		}
-
-		/// <summary>A user played by HTTP calls: signed in, and subscribed to their PubNub channel from now on.</summary>
-		sealed class Passenger
-		{
-			readonly HttpClient http = new HttpClient();
-			readonly string url, channel, subscribeKey;
+			readonly string channel, subscribeKey;
 			string timetoken;
 
-			public Passenger(World world, string facebookId = "1000001")
+			public Passenger(World world, string facebookId = "1000001") : base(world, facebookId)
 			{
-				url = world.Server.Url;
-				var login = Call("POST", "user/login", new { facebook_id = facebookId, facebook_token = "token" });
-				http.DefaultRequestHeaders.Add("Authorization", "Token " + login.GetProperty("token").GetString());
-				channel = login.GetProperty("channel_hash").GetString();
-				subscribeKey = Call("GET", "area/" + TownHall).GetProperty("subscribe_key").GetString();
-				timetoken = Call("GET", "subscribe/" + subscribeKey + "/" + channel + "/0/0")[1].GetString();
-			}
-
-			public JsonElement Call(string method, string path, object body = null)
-			{
-				var request = new HttpRequestMessage(new HttpMethod(method), url + "/" + path);
-				if (body != null)
-					request.Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
-				var response = http.Send(request);
-				var text = response.Content.ReadAsStringAsync().Result;
-				Assert.True(response.IsSuccessStatusCode, method + " " + path + ": " + text);
-				return JsonDocument.Parse(text).RootElement;
+				channel = (string)Login["channel_hash"];
+				subscribeKey = (string)Call("GET", "area/" + World.TownHall)["subscribe_key"];
+				timetoken = (string)Call("GET", "subscribe/" + subscribeKey + "/" + channel + "/0/0")[1];
 			}
 
 			/// <summary>The messages published on the channel since the last call.</summary>
-			public JsonElement[] Messages()
+			public JsonNode[] Messages()
 			{
 				var answer = Call("GET", "subscribe/" + subscribeKey + "/" + channel + "/0/" + timetoken);
-				timetoken = answer[1].GetString();
-				return answer[0].EnumerateArray().ToArray();
+				timetoken = (string)answer[1];
+				return answer[0].AsArray().ToArray();
 			}
 		}
 	}

@@ -1,12 +1,7 @@
 using System;
 using System.IO;
-using System.Net.Http;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.Json.Nodes;
-using System.Threading;
 using Akavache.Sqlite3;
-using RideShare.Stubs.Server;
 using Xunit;
 
 namespace RideShare.Tests
@@ -18,11 +13,9 @@ namespace RideShare.Tests
 		[Fact]
 		public void WakeUpOffersTheUpdateAndShowsAnImageMessageOfTheDayOnce()
 		{
-			var data = ServerData("latest_app_version", "2.2", "{\"id\":2,\"type\":2,\"title\":\"Harbour\",\"content\":\"/pictures/motd.png\"}");
-			using (var world = new World(data)) {
+			using (var world = new World("latest_app_version", "2.2", "{\"id\":2,\"type\":2,\"title\":\"Harbour\",\"content\":\"/pictures/motd.png\"}")) {
 				var alex = world.Phone();
-				alex.Do("tap loginButton");
-				alex.WaitFor("DrawerActivity");
+				alex.LogIn();
 				alex.Do("gps -33.8732 151.2061");
 				alex.WaitFor("ImageView image bitmap");
 				Assert.Contains("There's a new version", alex.Do("tap OK"));
@@ -42,25 +35,15 @@ namespace RideShare.Tests
 		{
 			using (var world = new World()) {
 				var alex = world.Phone();
-				alex.Do("tap loginButton");
-				alex.WaitFor("DrawerActivity");
+				alex.LogIn();
 				alex.Dispose();
 
 				// Meanwhile Alex's ride is requested and Dana accepts it.
-				var here = Geo.Encode(-33.8732, 151.2061);
-				var passenger = (string)Call(world, "POST", "user/login", "{\"facebook_id\":\"1000001\"}")["token"];
-				Call(world, "POST", "payment", "{\"number\":\"4242424242424242\",\"name\":\"Alex Rider\",\"cvv\":\"123\",\"expiration\":\"12/30\"}", passenger);
-				var driver = (string)Call(world, "POST", "user/login", "{\"facebook_id\":\"1000002\"}")["token"];
-				var udp = Encoding.UTF8.GetBytes(Call(world, "POST", "driver/login", "{}", driver)["udp_hash"] + "|" + here);
-				using (var client = new UdpClient())
-					client.Send(udp, udp.Length, "127.0.0.1", 6969);
-				var end = DateTime.UtcNow.AddSeconds(5);
-				while (Call(world, "GET", "driver/nearest/" + here, null, passenger).AsArray().Count == 0) {
-					Assert.True(DateTime.UtcNow < end, "the server got no position from Dana");
-					Thread.Sleep(100);
-				}
-				var ride = Call(world, "POST", "ride", "{\"position\":\"" + here + "\",\"address\":\"483 George St\"}", passenger)["hash"];
-				Call(world, "POST", "ride/" + ride + "/accept", "{}", driver);
+				var passenger = new Caller(world);
+				passenger.AddCard("4242424242424242");
+				var driver = world.OnDuty(-33.8732, 151.2061);
+				var ride = passenger.Call("POST", "ride", new { position = World.TownHall, address = "483 George St" })["hash"];
+				driver.Call("POST", "ride/" + ride + "/accept");
 
 				var again = world.Phone(dataDir: alex.DataDir);
 				again.Do("gps -33.8732 151.2061");
@@ -76,12 +59,11 @@ namespace RideShare.Tests
 			string device;
 			using (var world = new World()) {
 				var alex = world.Phone();
-				alex.Do("tap loginButton");
-				alex.WaitFor("DrawerActivity");
+				alex.LogIn();
 				device = alex.DataDir;
 			}
 			// The server now wants a newer app than 2.1: 426.
-			using (var world = new World(ServerData("min_app_version", "2.2"))) {
+			using (var world = new World("min_app_version", "2.2")) {
 				var alex = world.Phone(dataDir: device);
 				alex.Do("gps -33.8732 151.2061");
 				alex.WaitFor("Please update");
@@ -102,12 +84,7 @@ namespace RideShare.Tests
 		public void LogsAreSavedAndOldOnesGoAtTheNextStartUnlessTheAppCrashed()
 		{
 			using (var world = new World()) {
-				var alex = world.Phone();
-				alex.Do("tap loginButton");
-				alex.WaitFor("DrawerActivity");
-				alex.Do("gps -33.8732 151.2061");
-				alex.WaitFor("Welcome to Sydney");
-				alex.Do("tap OK");
+				var alex = world.Phone().SignedIn();
 				// Each move logs its geocoding and driver search; the log is saved every 21 entries.
 				foreach (var point in new[] { "-33.8718 151.2067", "-33.8568 151.2153", "-33.8732 151.2061" })
 					alex.Do("pan " + point);
@@ -129,24 +106,6 @@ namespace RideShare.Tests
 			}
 		}
 
-		/// <summary>A copy of the server's data with one setting changed and, if given, Sydney's message of the day.</summary>
-		static string ServerData(string setting, string value, string sydneyMotd = null)
-		{
-			var dir = Path.Combine(TestSetup.DataDir, "server-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data")))
-				File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
-			var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "settings.json")));
-			settings[setting] = value;
-			File.WriteAllText(Path.Combine(dir, "settings.json"), settings.ToJsonString());
-			if (sydneyMotd != null) {
-				var areas = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "areas.json")));
-				areas[0]["motd"] = JsonNode.Parse(sydneyMotd);
-				File.WriteAllText(Path.Combine(dir, "areas.json"), areas.ToJsonString());
-			}
-			return dir;
-		}
-
 		/// <summary>The JSON the app stored under key in one of its cache files, changed first if asked.</summary>
 		static JsonNode Cached(string file, string key, Action<JsonNode> change = null)
 		{
@@ -158,22 +117,6 @@ namespace RideShare.Tests
 				cache.Insert(key, node.ToJsonString());
 			}
 			return node;
-		}
-
-		/// <summary>A call to the server that plays the other party; it must succeed.</summary>
-		static JsonNode Call(World world, string method, string path, string body, string token = null)
-		{
-			using (var http = new HttpClient()) {
-				var request = new HttpRequestMessage(new HttpMethod(method), world.Server.Url + "/" + path);
-				if (body != null)
-					request.Content = new StringContent(body, Encoding.UTF8, "application/json");
-				if (token != null)
-					request.Headers.TryAddWithoutValidation("Authorization", "Token " + token);
-				var response = http.Send(request);
-				var text = response.Content.ReadAsStringAsync().Result;
-				Assert.True(response.IsSuccessStatusCode, path + " -> " + text);
-				return JsonNode.Parse(text);
-			}
 		}
 	}
 }
