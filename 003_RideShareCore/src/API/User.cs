@@ -24,9 +24,10 @@ namespace RideShare.Core.API
             engine.ExecutePOSTAsync<CreateUserJsonEntity, UserCreatedSuccessfulJsonEntity>(methodUrl, user, successCallback, errorCallback);
         }
 
-        public void GetUserInfo(Action<UserInfoJsonEntity> successCallback, Action<RESTError> errorCallback)
+        // The profile comes back in the sign-up entity's fields (names, e-mail, phone).
+        public void GetUserInfo(Action<CreateUserJsonEntity> successCallback, Action<RESTError> errorCallback)
         {
-            engine.ExecuteGETAsync<UserInfoJsonEntity>(methodUrl, successCallback, errorCallback);
+            engine.ExecuteGETAsync<CreateUserJsonEntity>(methodUrl, successCallback, errorCallback);
         }
 
         public void Update(UpdateUserJsonEntity user, Action<string> successCallback, Action<RESTError> errorCallback)
