@@ -25,6 +25,11 @@ namespace RideShare.Tests
 				alex.Do("tap removeCardButton");
 				alex.Do("tap Yes");
 				Assert.DoesNotContain("4242", alex.WaitFor("[0] **** **** **** 4444"));
+				// A drawer section drops the card's details from the back stack: back never shows two screens.
+				alex.Do("tap cardListView 0");
+				alex.Do("tap left_drawer 5");
+				var screen = alex.Do("back");
+				Assert.False(screen.Contains("HelpSendLogs") && screen.Contains("cardListView"), screen);
 			}
 		}
 

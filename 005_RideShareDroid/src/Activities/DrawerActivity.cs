@@ -68,6 +68,7 @@ namespace RideShare.Droid.Activities
 				return;
 			}
 			drawerLayout.CloseDrawers ();
+			ClearBackStack ();
 			FragmentManager.BeginTransaction ().Replace (Resource.Id.content_frame, fragment).Commit ();
 		}
 
