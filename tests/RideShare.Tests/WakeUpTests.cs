@@ -85,9 +85,9 @@ namespace RideShare.Tests
 		{
 			using (var world = new World()) {
 				var alex = world.Phone().SignedIn();
-				// Each move logs its geocoding and driver search; the log is saved every 21 entries.
-				foreach (var point in new[] { "-33.8718 151.2067", "-33.8568 151.2153", "-33.8732 151.2061" })
-					alex.Do("pan " + point);
+				// Each move logs its geocoding and driver search; the log is saved every 21 entries, so nine moves save the wake-up's.
+				for (int i = 0; i < 9; i++)
+					alex.Do("pan " + new[] { "-33.8718 151.2067", "-33.8568 151.2153", "-33.8732 151.2061" }[i % 3]);
 				alex.Dispose();
 				var logs = Path.Combine(alex.DataDir, ".local", "share", "RideSurfing", "blobs.db");
 				Assert.Contains("Wake Up Call success: SYD-Sydney", Cached(logs, "CurrentAppLog").ToJsonString());
