@@ -142,7 +142,7 @@ namespace RideShare.Tests
 				var screen = alex.WaitFor("donationValueTextView \"$10\"");
 				Assert.Contains("driverName \"Dana Driver\"", screen);
 				Assert.Contains("Suggested donation is $10", screen);
-				Assert.Contains("[1] **** **** **** 4444", screen);
+				alex.WaitFor("[1] **** **** **** 4444");
 				alex.Do("tap increaseDonationButton");
 				Assert.Contains("donationValueTextView \"$11\"", alex.Screen);
 				for (int i = 0; i < 4; i++)
