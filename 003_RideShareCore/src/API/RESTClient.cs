@@ -35,9 +35,10 @@ namespace RideShare.Core.API
     }
 
     /// <summary>
-    /// Sends JSON requests on HttpClient and hands the reply to the callbacks, on the thread the
-    /// response completes on. A non-2xx reply becomes a RESTError with the body's top-level string
-    /// fields; no reply, a timeout or an unreadable body becomes a RESTError with status -1.
+    /// Sends JSON requests on HttpClient and hands the reply to the callbacks on a pool thread, never
+    /// on the caller's, even when the reply is already there. A non-2xx reply becomes a RESTError
+    /// with the body's top-level string fields; no reply, a timeout or an unreadable body becomes a
+    /// RESTError with status -1.
     /// </summary>
     public class RESTEngine
     {
@@ -72,6 +73,7 @@ namespace RideShare.Core.API
         {
             TResp result = default (TResp);
             RESTError error = null;
+            await Task.CompletedTask.ConfigureAwait (ConfigureAwaitOptions.ForceYielding);
             try {
                 var request = new HttpRequestMessage (method, url);
                 if (!string.IsNullOrEmpty (AppState.Instance.UserToken))
