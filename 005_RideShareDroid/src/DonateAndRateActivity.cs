@@ -77,8 +77,8 @@ namespace RideShare.Droid
 			base.OnCreate (savedInstanceState);
 			SetContentView (Resource.Layout.DonateAndRate);
 
-			// The adapter is built from ViewModel.CreditCardList when the fetch completes. The
-			// spinner is assigned further down, so the callback must not run before then.
+			// The adapter is built from ViewModel.CreditCardList when the fetch completes, on the UI
+			// loop, so after the spinner is assigned further down.
 			ViewModel.FetchCreditCards (AddItemsOnSpinner);
 
 			im = new DroidImageLoader();
@@ -126,9 +126,10 @@ namespace RideShare.Droid
 		}
 
 		public void AddItemsOnSpinner() {
-		
+			RunOnUiThread (() => {
 			var dataAdapter = new CreditCardAdapter (this, Resource.Layout.CreditCardSpinnerItem, ViewModel.CreditCardList);
 			cardSpinner.Adapter = dataAdapter;
+			});
 		}
 
 		private View CreateItemMenuDonate() {
