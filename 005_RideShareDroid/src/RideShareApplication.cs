@@ -197,9 +197,12 @@ namespace RideShare.Droid {
                     currentActivity.FragmentManager.ExecutePendingTransactions();
                     break;
 				case "RideAccepted":
+					// Raised on the PubNub thread: on the UI loop, the driver map committed before it exists.
+					currentActivity.RunOnUiThread(() => {
 					var fragment = CurrentDriverMap;
 					fragment.ViewModel.RideOffer = App.Instance.DriverMode.CurrentOffer;
 					fragment.RideAccepted(this, null);
+					});
 					break;
 
     			case "ControlIdle":
