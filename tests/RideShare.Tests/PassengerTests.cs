@@ -92,6 +92,7 @@ namespace RideShare.Tests
 				dana.Call("POST", "ride/" + hash + "/finish", new { toll_amount = 2 });
 				screen = alex.WaitFor("DonateAndRateActivity");
 				Assert.Contains("Suggested donation is $6", screen);
+				alex.WaitFor("**** 1111");
 				alex.Do("menu DONATE");
 				alex.WaitFor("requestRideButton");
 			}
