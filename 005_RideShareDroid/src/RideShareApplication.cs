@@ -171,11 +171,12 @@ namespace RideShare.Droid {
 		void HandleForceDriverModeEvent (AreaInfoJsonEntity rideInfo)
 		{
 			// The drawer's own switch is turned on, so it shows driver mode and later TurnOnDriverMode
-			// calls find it already on.
+			// calls find it already on. That enters driver mode last, once the ride and the driver map
+			// are there for the redirect made when PubNub connects.
 			PendingActions.Add(()=>{
-				((Activities.DrawerActivity)currentActivity).TurnOnDriverMode();
 				App.Instance.DriverMode.UnfinishedRide = rideInfo;
 				currentActivity.FragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, new DriverMapFragment ()).Commit ();
+				((Activities.DrawerActivity)currentActivity).TurnOnDriverMode();
 			});
 			if (currentActivity != null)
 				RunPendingActions ();
