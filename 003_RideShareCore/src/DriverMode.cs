@@ -134,6 +134,8 @@ namespace RideShare.Core
                 // without exiting leaves the earlier timer running.
                 UDPKeepAliver = new Timer(UDPKeepAliverCallback, null, 0, 20000);
 
+                // Read before connecting: the connected callback clears it, maybe before the check below.
+                var unfinishedRide = App.Instance.DriverMode.UnfinishedRide;
                 ConnectToPubnub();
                 // Set only after ConnectToPubnub is called, not once it has connected. IsActive
                 // means the API login succeeded.
@@ -142,7 +144,7 @@ namespace RideShare.Core
 
                 // The first-time preferences view is skipped while an unfinished ride is pending,
                 // so it cannot compete with the RideAccepted redirect made once Pubnub connects.
-                if (App.Instance.DriverMode.UnfinishedRide == null && AppState.Instance.DriverFirstTime) {
+                if (unfinishedRide == null && AppState.Instance.DriverFirstTime) {
                     AppState.Instance.DriverFirstTime = false;
                     AppState.Instance.Save();
                     App.Instance.GoToView("DriverPreferences", string.Empty);
