@@ -198,7 +198,7 @@ namespace RideShare.Droid {
                     currentActivity.FragmentManager.ExecutePendingTransactions();
                     break;
 				case "RideAccepted":
-					// Raised on the PubNub thread: on the UI loop, the driver map committed before it exists.
+					// Raised on the PubNub thread; run on the UI loop, after the pending commit has made the driver map.
 					currentActivity.RunOnUiThread(() => {
 					var fragment = CurrentDriverMap;
 					fragment.ViewModel.RideOffer = App.Instance.DriverMode.CurrentOffer;
