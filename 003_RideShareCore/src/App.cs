@@ -319,7 +319,8 @@ namespace RideShare.Core
 			switch (e.statusCode) {
 			case 401:
 				LogoutUser ();
-				LoginFailed (this, null);
+				if (LoginFailed != null)
+					LoginFailed (this, null);
 				break;
 			case 426:
 				// For 426, the first error value holds a JSON string with current_version and

@@ -255,7 +255,7 @@ namespace RideShare.Core
 
         public static string GetApiUrlFor(string method)
         {
-            return string.Format("{0}/{1}", ApiUrl, method);
+            return string.Format("{0}/{1}", ApiUrl.TrimEnd('/'), method);
         }
 
     }

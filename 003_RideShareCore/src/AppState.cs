@@ -47,16 +47,15 @@ namespace RideShare.Core
                                       {
                                         _instance = x;
                                         var date = _instance.Today;
-                                        // On a new calendar day the cancel count resets; IsReady
-                                        // is set only in this branch or on error.
+                                        // On a new calendar day the cancel count resets.
                                         if (date.Date != DateTime.Now.Date)
                                         {
                                             _instance.RidesCanceledToday = 0;
                                             _instance.Today = DateTime.Now;
                                             // Today is a new day ;)
                                             LanreLixSDK.Logger.Debug("Today is a new day for a driver!");
-                                            _instance.IsReady = true;
                                         }
+                                        _instance.IsReady = true;
                                       }, ex => {
                                             LanreLixSDK.Logger.Error("Unable to retrieve AppState from cache, creating a new one", ex);
                                             _instance.IsReady = true;

@@ -27,11 +27,11 @@ namespace RideShare.Core
             // Digits come out least significant first. A stack returns them most significant
             // first, e.g. 71 gives "1z" (1*36 + 35).
             var result = new Stack<char>();
-            while (input != 0)
+            do
             {
                 result.Push(clistarr[input % 36]);
                 input /= 36;
-            }
+            } while (input != 0);
             return new string(result.ToArray());
         }
 

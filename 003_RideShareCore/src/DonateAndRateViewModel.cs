@@ -140,8 +140,8 @@ namespace RideShare.Core
 					this.CreditCardHash = cc.Hash;
 				}
 			});
-			// With no default card, the first card is used; an empty list makes First() throw.
-			if (this.CreditCardHash == null) {
+			// With no default card, the first card is used, if there is one.
+			if (this.CreditCardHash == null && this.CreditCardList.Count > 0) {
 				this.CreditCardHash = this.CreditCardList.First ().Hash;
 			}
 			// Exceptions from the view's callback are swallowed so the credits alert below still
@@ -260,7 +260,7 @@ namespace RideShare.Core
 				{ "shop_country", "AU" },
 				{"customer_id",AppState.Instance.UserHash },
 				{"driver_id",string.Empty },
-				{ "sale", "{\"destination\":\"{\"longitude\":\"\",\"latitude\":\"\"}\",\"ride_id\":\"" + rideHash + "\"}\" }" }
+				{ "sale", "{\"destination\":{\"longitude\":\"\",\"latitude\":\"\"},\"ride_id\":\"" + rideHash + "\"}" }
 			});
 			// Ride and pending donation are cleared before subscribers are notified, so they see
 			// no active ride.

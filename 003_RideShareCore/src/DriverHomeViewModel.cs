@@ -91,8 +91,8 @@ namespace RideShare.Core
 		}
 
 		/// <summary>
-		/// Adds DirectionsReady a second time, because the constructor already added it;
-		/// UnsubscribeEvents removes only one of the two.
+		/// The constructor already added DirectionsReady, so it is removed before it is added
+		/// again; UnsubscribeEvents then removes the only one.
 		/// </summary>
 		public void SubscribeEvents ()
 		{
@@ -100,6 +100,7 @@ namespace RideShare.Core
 			App.Instance.DriverMode.NewRideRequestArrived += NewRideRequestArrived;
 
 			App.Instance.DriverMode.RideCanceled += RequestCanceled;
+			App.Instance.DriverMode.DirectionsReady -= DirectionsReady;
 			App.Instance.DriverMode.DirectionsReady += DirectionsReady;
 
 		}
@@ -136,9 +137,11 @@ namespace RideShare.Core
 			var service = new API.Ride ();
 			HUDControls.Instance.Show ("Please wait...");
 
-			// Both callbacks read RideOffer, so a cancel or timeout that clears it before the
-			// reply arrives leaves it null here.
-			service.AcceptRideOffer (RideOffer.RideHash, s => {
+			// A cancel or timeout can clear RideOffer before the reply arrives; the server has
+			// accepted this offer, so success puts it back.
+			var offer = RideOffer;
+			service.AcceptRideOffer (offer.RideHash, s => {
+				RideOffer = App.Instance.DriverMode.CurrentOffer = offer;
 				var location = Geohash.Decode(RideOffer.OfferLocation);
 
 				App.Instance.Adjust.TrackEvent ("ADJUST_EVENT_TOKEN", new Dictionary<string, string> {
@@ -147,7 +150,7 @@ namespace RideShare.Core
 			{ "shop_country", "AU" },
 			{ "driver_id", AppState.Instance.UserHash },
 			{ "ride_id", RideOffer.RideHash},
-			{ "location", "{\"longitude\":\"" + location[0] + "\",\"latitude\":\"" + location[1] + "\"}" }
+			{ "location", "{\"longitude\":\"" + location[1] + "\",\"latitude\":\"" + location[0] + "\"}" }
 				});
 		
 				HUDControls.Instance.Dismiss();

@@ -236,10 +236,9 @@ namespace RideShare.Core
                 UDPClient.Send(Encoding.UTF8.GetBytes(message));
                 LanreLixSDK.Logger.Debug("UDP position sent: {0}, {1}", e.Location.Latitude, e.Location.Longitude);
             }
-            catch (System.Exception ex)
+            catch (System.Exception ex) when (!(ex is System.Net.Sockets.SocketException))
             {
-                // System.Exception catches everything here, so the bare catch below, with its
-                // endpoint re-resolve, is never reached.
+                // A SocketException goes to the bare catch below, with its endpoint re-resolve.
                 LanreLixSDK.Logger.Error("Error sending UDP position: {0}", ex, ex.Message);
             }
             catch
@@ -609,13 +608,13 @@ namespace RideShare.Core
 
             try
             {
-                // On any failure the method returns silently: CurrentDirection stays null and
+                // On any failure the method logs and returns: CurrentDirection stays null and
                 // DirectionsReady is not raised.
                 arrivalTime = await GeocodeService.Instance.CalculateArrivalTime(
                     new Location(App.Instance.GPS.LastLocation.Latitude, App.Instance.GPS.LastLocation.Longitude), 
                     new Location(pickupGeoHashDecoded[0], pickupGeoHashDecoded[1])
                     );
-            } catch { return; }
+            } catch (System.Exception ex) { LanreLixSDK.Logger.Error("Error resolving directions: {0}", ex, ex.Message); return; }
             
             CurrentDirection = new DirectionsEventArgs(arrivalTime, string.Empty);
 

@@ -439,8 +439,7 @@ namespace RideShare.Core
       // missed status push.
       BackupTimer.Enabled = true;
 
-      // The decoded array is read with index 0 as longitude and index 1 as latitude in the
-      // analytics payload.
+      // The decoded array holds latitude at index 0 and longitude at index 1.
       double[] pickupPosition = Geohash.Decode (pickupLocation);
 
       App.Instance.Adjust.TrackEvent ("ADJUST_RIDE_REQUEST_EVENT_TOKEN", new Dictionary<string, string> {
@@ -449,7 +448,7 @@ namespace RideShare.Core
         { "shop_country", "AU" },
         { "customer_id", AppState.Instance.UserHash },
         { "ride_id", s.Hash },
-        { "location", "{\"longitude\":\"" + pickupPosition [0] + "\",\"latitude\":\"" + pickupPosition [1] + "\"}" }
+        { "location", "{\"longitude\":\"" + pickupPosition [1] + "\",\"latitude\":\"" + pickupPosition [0] + "\"}" }
       });
 
       App.Instance.StartRide (s.Hash, s.AreaCode, pickupLocation, RideInProgressDelegate, null);

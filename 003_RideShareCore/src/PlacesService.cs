@@ -44,7 +44,7 @@ namespace RideShare.Core
         /// </summary>
         public async void NearbyPlaces<T>(string search, Location location, Action<List<T>> successCallback, Action<RESTError> errorCallback)
         {
-            HttpClient httpClient = new HttpClient ();
+            using HttpClient httpClient = new HttpClient ();
             httpClient.Timeout = TimeSpan.FromSeconds (AppSettings.TimeoutForHttpCalls);
             
             Dictionary<string, string> parameters = new Dictionary<string, string> ();
@@ -118,7 +118,7 @@ namespace RideShare.Core
 
         public async void PlaceDetails(string reference, Action<GooglePlaceDetails> successCallback, Action<RESTError> errorCallback)
         {
-            HttpClient httpClient = new HttpClient ();
+            using HttpClient httpClient = new HttpClient ();
             httpClient.Timeout = TimeSpan.FromSeconds (AppSettings.TimeoutForHttpCalls);
             
             Dictionary<string, string> parameters = new Dictionary<string, string> ();

@@ -32,7 +32,7 @@ namespace RideShare.Core
         public ProfileViewModel()
         {
             userAPI = new RideShare.Core.API.User();
-            // Errors are swallowed, leaving names null and email and phone empty.
+            // An error leaves names null and email and phone empty, and is shown.
             userAPI.GetUserInfo(profile => {
 
                 FirstName = profile.FirstName;
@@ -42,7 +42,7 @@ namespace RideShare.Core
                 // Built from the values just set; later edits to FirstName or LastName do not
                 // update it.
                 Name = string.Format("{0} {1}", FirstName, LastName);
-            }, error => {}); 
+            }, error => HUDControls.Instance.ShowAlertWithButton("Sorry!", "Error loading your profile, please try again.", "OK")); 
         }
 
         #region Properties
@@ -134,7 +134,7 @@ namespace RideShare.Core
                 // Waits 500 ms off the calling thread so the alert appears after the HUD dismissal
                 // finishes.
                 Task.Factory.StartNew( () => {
-                    new ManualResetEvent(false).WaitOne(500);
+                    Thread.Sleep(500);
                     HUDControls.Instance.ShowAlertWithButton("Sorry!", "Error saving your profile, please try again.", "OK");
                 });
 			});

@@ -47,8 +47,8 @@ namespace RideShare.Core
 			StartRideCommand = ReactiveCommand.Create<object> (StartRide);
 			EndRideCommand = ReactiveCommand.Create<object> (EndRide);
 			CancelRideCommand = ReactiveCommand.Create<object> (CancelRide);
-			// Subscribes to driver-mode events in the constructor, so this view model stays
-			// reachable from driver mode for as long as driver mode lives.
+			// Subscribes to driver-mode events in the constructor; they are removed once this ride
+			// has ended or been canceled.
 			App.Instance.DriverMode.RideCanceled += RideCanceled;
 			App.Instance.DriverMode.DirectionsReady += DirectionsReady;
 
@@ -163,6 +163,8 @@ namespace RideShare.Core
 
 		void RideCanceled (object sender, EventArgs e)
 		{
+			App.Instance.DriverMode.RideCanceled -= RideCanceled;
+			App.Instance.DriverMode.DirectionsReady -= DirectionsReady;
 			soundPlayer.Play (1);
 
 			// Clear offer so driver mode doesn't 
@@ -298,6 +300,8 @@ namespace RideShare.Core
 				args.Add("ride_id", RideOffer.RideHash);
 
 				adjust.TrackEvent("YOUR_RIDE_ENDED_EVENT_TOKEN", args);
+				App.Instance.DriverMode.RideCanceled -= RideCanceled;
+				App.Instance.DriverMode.DirectionsReady -= DirectionsReady;
 				HUDControls.Instance.Dismiss ();
 				if (RideEndedEvent != null) {
 					RideEndedEvent (this, null);

@@ -33,7 +33,7 @@ namespace RideShare.Core {
     /// </summary>
     public void Dispatch<T>(T model) {
       if (typeof(T) == typeof(LogEntry)) {
-        Memory.Add(model as LogEntry);
+        lock (Memory) Memory.Add(model as LogEntry);
         if (Memory.Count > 20 && !IsWriting)
           Flush();
       }
@@ -50,12 +50,14 @@ namespace RideShare.Core {
       lock (Memory) {
         BlobCache.LocalMachine.GetObjectAsync<List<LogEntry>>("CurrentAppLog").Subscribe(
           x => {
-            x.AddRange(Memory);
-            if (Save(x)) Memory.Clear();
+            lock (Memory) {
+              x.AddRange(Memory);
+              if (Save(x)) Memory.Clear();
+            }
             IsWriting = false;
           },
           ex => {
-            if (Save(Memory)) Memory.Clear();
+            lock (Memory) if (Save(Memory)) Memory.Clear();
             IsWriting = false;
           });
       }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Reactive.Linq;
 using System.Net.Sockets;
@@ -7,6 +8,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Akavache;
+using LanreLix.Core;
+using LanreLix.Core.Models;
+using LanreLix.Logger;
 using Newtonsoft.Json.Linq;
 using RideShare.Core;
 using RideShare.Core.Models;
@@ -49,13 +53,36 @@ namespace RideShare.Tests
 		{
 			AppState.Instance.UserToken = "token-1";
 			AppState.Instance.ShownMessages.Add(7);
+			AppState.Instance.IsReady = false;
 			AppState.Instance.Save();
 
 			typeof(AppState).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			var read = AppState.Instance;
 			Assert.Equal("token-1", read.UserToken);
 			Assert.Contains(7, read.ShownMessages);
+			// Read back on the day it was saved, it is ready too.
+			Assert.True(read.IsReady);
 			Assert.IsType<KeyNotFoundException>(Record.Exception(() => BlobCache.Secure.GetObjectAsync<AppState>("missing").Wait()));
+		}
+
+		[Fact]
+		public void SavedLogKeepsEveryEntryLoggedOnSeveralThreads()
+		{
+			var old = LanreLixSDK.Dispatcher;
+			LanreLixSDK.Init(typeof(LanreLixTests.LinesLogger), LogLevel.None);
+			LanreLixSDK.Dispatcher = new SaveLogDispatcher();
+			try {
+				SaveLogDispatcher.ResetLogRegistry();
+				Parallel.For(0, 4, t => {
+					for (int i = 0; i < 500; i++)
+						LanreLixSDK.Logger.Info("thread {0} entry {1}", t, i);
+				});
+				List<LogEntry> saved = null;
+				SaveLogDispatcher.FetchLogs(l => saved = l);
+				Assert.Equal(2000, saved.Count(l => l.Message.StartsWith("thread ")));
+			} finally {
+				LanreLixSDK.Dispatcher = old;
+			}
 		}
 
 		[Fact]

@@ -29,9 +29,9 @@ namespace RideShare.Core.API
                         // reported through errorCallback with status -1 instead of escaping the
                         // callback.
                         var json = JObject.Parse (s);
-                        // The invariant culture keeps "." as the decimal separator whatever the
-                        // device locale is.
-                        successCallback ((float)Convert.ToDouble (json ["voucher_credit"], CultureInfo.InvariantCulture));
+                        // The token's conversion uses the invariant culture, keeping "." as the
+                        // decimal separator whatever the device locale is.
+                        successCallback ((float)json ["voucher_credit"]);
                     } catch (Exception ex) {
                         errorCallback (new RESTError (-1, ex.Message));
                     }
