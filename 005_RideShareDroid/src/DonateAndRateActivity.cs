@@ -142,9 +142,9 @@ namespace RideShare.Droid
 			textView.Click += delegate {
 
 				CreditCard card = new CreditCard();
-				// With no card list the new CreditCard's Hash is sent. The spinner's selected
+				// With no card in the list the new CreditCard's Hash is sent. The spinner's selected
 				// position is used as the index.
-				if (ViewModel.CreditCardList != null) {
+				if (ViewModel.CreditCardList != null && ViewModel.CreditCardList.Count > 0) {
 					card = ViewModel.CreditCardList [cardSpinner.SelectedItemPosition];
 				}
 

@@ -66,17 +66,22 @@ namespace RideShare.Droid
 
 			var item = (convertView ?? RideShareApplication.currentActivity.LayoutInflater.Inflate(Resource.Layout.DrawerRow, parent, false)) as LinearLayout;
 
-			// driverMode always holds the switch of the row drawn last. TurnOnDriverMode and the
-			// error path act on that switch.
-			driverMode = item.FindViewById(Resource.Id.DriverMode) as Switch;
+			// driverMode holds the switch of the DRIVER MODE row. TurnOnDriverMode and the error
+			// path act on that switch.
+			var rowSwitch = item.FindViewById(Resource.Id.DriverMode) as Switch;
 
 			var model = item.FindViewById(Resource.Id.NameTextView) as TextView;
             var drawerLayout = item.FindViewById(Resource.Id.drawer_layout) as DrawerLayout;
-			driverMode.CheckedChange += DriverModeSwitchChanged;
+			// A reused row already has the handler, so it is removed before it is added.
+			rowSwitch.CheckedChange -= DriverModeSwitchChanged;
+			rowSwitch.CheckedChange += DriverModeSwitchChanged;
 			if (i.DriverMode) 
 			{
+				driverMode = rowSwitch;
 				driverMode.Visibility = ViewStates.Visible;
 			}
+			else
+				rowSwitch.Visibility = ViewStates.Gone;
 
 			model.SetText(i.Name, TextView.BufferType.Normal);
 
@@ -119,11 +124,14 @@ namespace RideShare.Droid
         {
 			if (RideShareApplication.IsDriver)
 			{
-				// Driver mode is refused while a ride is in progress. IsDriver returns to false
-				// and no HUD is shown.
+				// Driver mode is refused while a ride is in progress. IsDriver returns to false,
+				// the switch is turned back off without raising CheckedChange, and no HUD is shown.
 				if (App.Instance.CurrentRide != null)
 				{
 					RideShareApplication.IsDriver = false;
+					driverMode.CheckedChange -= DriverModeSwitchChanged;
+					driverMode.Checked = false;
+					driverMode.CheckedChange += DriverModeSwitchChanged;
 					return;
 				}
 			    HUDControls.Instance.Show("Please wait...");

@@ -34,8 +34,8 @@ namespace RideShare.Droid
 		Timer AutoRefreshTimer = new Timer ();
 		Marker driverPin;
 		/// <summary>
-		/// Read once when the fragment is constructed, so it needs GPS to already have a last known
-		/// location. It is not refreshed by location updates.
+		/// Read when the fragment is constructed, so it needs GPS to already have a last known
+		/// location. Location updates refresh it.
 		/// </summary>
 		LatLng driverLocation = new LatLng (App.Instance.GPS.LastLocation.Latitude, 
 			App.Instance.GPS.LastLocation.Longitude);
@@ -57,6 +57,7 @@ namespace RideShare.Droid
 		ImageView passengerProfileImage;
 		TextView passengerArrivalTimeText;
 		DroidImageLoader imUser;
+		IDisposable nearestDriversSubscription;
 		/// <summary>
 		/// Set through ToggleMapObservers and read nowhere else in this class.
 		/// </summary>
@@ -133,11 +134,12 @@ namespace RideShare.Droid
 		{			
 			base.OnStart ();
 
-			// Adds a pin on every start. The block below adds a second one when location observing
+			// Adds a pin on every start. The block below replaces it when location observing
 			// resumes.
-			driverPin = map.AddMarker(new MarkerOptions()
-				.SetPosition(driverLocation)
-				.InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_launcher)));   
+			if (map != null)
+				driverPin = map.AddMarker(new MarkerOptions()
+					.SetPosition(driverLocation)
+					.InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_launcher)));   
 		
 			droidGPSProvider = new DroidGPSProvider ();
 			droidGPSProvider.SetAccuracyLevel (GPSAccuracyLevel.Low);
@@ -146,7 +148,8 @@ namespace RideShare.Droid
 			// is missed.
 			droidGPSProvider.ELocationUpdated += HandleELocationUpdated;
 
-			map.MyLocationEnabled = true;
+			if (map != null)
+				map.MyLocationEnabled = true;
 
 			// resume observing our location again if we had stopped observing it
 			if (this.map != null && !isObservingMyLocation)
@@ -162,6 +165,7 @@ namespace RideShare.Droid
 					App.Instance.GPS.LastLocation.Longitude);
 				MoveMap (driverLocation, (int)map.CameraPosition.Zoom);
 
+				driverPin.Remove ();
 				driverPin = map.AddMarker(new MarkerOptions()
 					.SetPosition(driverLocation)
 					.InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_launcher)));  
@@ -172,13 +176,6 @@ namespace RideShare.Droid
 		public override void OnStop ()
 		{
 			base.OnStop ();
-			// Event handlers are detached here but reattached only in OnCreateView. A fragment
-			// that is stopped and started again without recreating its view gets no further ride
-			// requests.
-			ViewModel.UnsubscribeEvents ();
-			ViewModel.RideRequestArrived -= ShowDriverView;
-			ViewModel.RideRequestTimeout -= HideDriverView;
-			ViewModel.RideAcceptedEvent -= RideAccepted;
 			droidGPSProvider.StopLocationUpdates ();
 			droidGPSProvider.ELocationUpdated -= HandleELocationUpdated;
 
@@ -191,6 +188,21 @@ namespace RideShare.Droid
 				isObservingMyLocation = false;
 
 			}
+		}
+
+		public override void OnDestroyView ()
+		{
+			base.OnDestroyView ();
+			// Event handlers and the refresh timer are released with the view, as OnCreateView
+			// sets them up again.
+			ViewModel.UnsubscribeEvents ();
+			ViewModel.RideRequestArrived -= ShowDriverView;
+			ViewModel.RideRequestTimeout -= HideDriverView;
+			ViewModel.RideAcceptedEvent -= RideAccepted;
+			ViewModel.RideRequestCanceled -= RideCanceled;
+			AutoRefreshTimer.Elapsed -= AutoRefreshNearestDrivers;
+			AutoRefreshTimer.Enabled = false;
+			nearestDriversSubscription.Dispose ();
 		}
 
 		void HandleELocationUpdated (object sender, LocationUpdatedEventArgs updateArguments)
@@ -206,6 +218,7 @@ namespace RideShare.Droid
 				lastDriverCoord = position;
 			}		
 
+			driverLocation = new LatLng (updateArguments.Location.Latitude, updateArguments.Location.Longitude);
 			if (driverPin != null) {
 				driverPin.Position = new LatLng (updateArguments.Location.Latitude, updateArguments.Location.Longitude);
 			}		
@@ -259,7 +272,7 @@ namespace RideShare.Droid
 
 			// The event is raised off the UI thread, so it is marshalled to the main scheduler
 			// before markers are touched.
-			Observable.FromEventPattern (ViewModel, "NearestDriversEvent")
+			nearestDriversSubscription = Observable.FromEventPattern (ViewModel, "NearestDriversEvent")
 				.ObserveOn (RxApp.MainThreadScheduler)
 				.Subscribe (x => {
 					UpdateNearestDrivers(); });
@@ -417,6 +430,8 @@ namespace RideShare.Droid
 
 		void SetDriverAndPassengerMarkers()
 		{
+			// Clears the pin and nearby drivers, so the pin added below is the only one.
+			map.Clear();
 			NearestDriversMarkers.Clear();
 			double[] t = Geohash.Decode(ViewModel.RideOffer.OfferLocation);
 			LatLng PassengerLocation = new LatLng (t [0], t [1]);

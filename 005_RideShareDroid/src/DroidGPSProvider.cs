@@ -223,6 +223,7 @@ namespace RideShare.Droid
 
         public void Dispose()
         {
+            StopLocationUpdates();
             javaGPSProvider.Dispose();
         }
 

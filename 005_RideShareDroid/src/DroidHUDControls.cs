@@ -142,8 +142,8 @@ namespace RideShare.Droid
 
         public void ShowSuccessWithStatus (string status, double timeoutMs = 1000)
         {
-            // Does not refresh the current screen, so it uses whichever screen the last refreshing
-            // call recorded; before any such call after construction it has none.
+            SetCurrentActivity();
+
             activity.RunOnUiThread ( ()=>{
                 AndHUD.Shared.ShowSuccessWithStatus ( activity, status, MaskType.Black, TimeSpan.FromMilliseconds(timeoutMs) );
                 Console.WriteLine("ShowSuccessWithStatus() FIRED");
@@ -152,6 +152,8 @@ namespace RideShare.Droid
 
         public void ShowToast (string status, bool showToastCentered = true, double timeoutMs = 1000)
         {
+            SetCurrentActivity();
+
             activity.RunOnUiThread ( ()=>{              
                 // Always a short toast; the centering flag and timeout are not applied.
                 Toast.MakeText ( activity, status, ToastLength.Short).Show();
@@ -161,6 +163,8 @@ namespace RideShare.Droid
 
         public void ShowPrompt (string title, string message, string cancelButtonText, string okButtonText, Action canceledAction, Action<string> clickedAction)
         {
+            SetCurrentActivity();
+
             activity.RunOnUiThread (delegate {
                 LayoutInflater layoutInflater = LayoutInflater.From(activity);
                 // The prompt layout must contain an EditText with id dialogText, otherwise reading

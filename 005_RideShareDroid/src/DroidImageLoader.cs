@@ -8,8 +8,8 @@ using System.Threading.Tasks;
 namespace RideShare.Droid
 {
     /// <summary>
-    /// Downloads images into an ImageView. The field im holds the most recently given view, and
-    /// completion handlers draw into whatever it holds when they run.
+    /// Downloads images into an ImageView. The field im holds the most recently given view; each
+    /// completion draws into the view given with its own call.
     /// </summary>
     class DroidImageLoader
     {
@@ -27,14 +27,14 @@ namespace RideShare.Droid
             using (var webClient = new WebClient())
             {
                 webClient.DownloadDataCompleted += new DownloadDataCompletedEventHandler(web_DownloadDataCompleted);
-                webClient.DownloadDataAsync(new Uri(url));
+                webClient.DownloadDataAsync(new Uri(url), iv);
             }
             im = iv;
         }
 
         void web_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
-            if (e.Result == null) return;
+            if (e.Error != null || e.Result == null) return;
             var bm = BitmapFactory.DecodeByteArray(e.Result, 0, e.Result.Length);
             // DecodeByteArray returns null for bytes it cannot decode; the view then keeps its
             // current image.
@@ -44,7 +44,7 @@ namespace RideShare.Droid
             // it.
             RideShareApplication.currentActivity.RunOnUiThread(()=>
                 {
-                    im.SetImageBitmap(bm);
+                    ((ImageView)e.UserState).SetImageBitmap(bm);
                 });
         }
 
@@ -60,7 +60,7 @@ namespace RideShare.Droid
                     im = iv;
                     RideShareApplication.currentActivity.RunOnUiThread(() =>
                     {
-                        im.SetImageDrawable(new CircleDrawable(bitmap));
+                        iv.SetImageDrawable(new CircleDrawable(bitmap));
                     });
                 }
                 catch (System.Threading.Tasks.TaskCanceledException e)
@@ -92,7 +92,7 @@ namespace RideShare.Droid
                 im = iv;
                 RideShareApplication.currentActivity.RunOnUiThread(() =>
                 {
-                    im.SetImageDrawable(new CircleDrawable(bitmap));
+                    iv.SetImageDrawable(new CircleDrawable(bitmap));
                 });
             }
             catch (System.Threading.Tasks.TaskCanceledException e)
@@ -106,7 +106,7 @@ namespace RideShare.Droid
 
         private async void web_DownloadDataCompletedCircle(object sender, DownloadDataCompletedEventArgs e)
         {
-            if (e.Result == null) return;
+            if (e.Error != null || e.Result == null) return;
             var options = new BitmapFactory.Options
             {
                 InJustDecodeBounds = true

@@ -16,7 +16,8 @@ namespace RideShare.Droid
         {
             var context = Android.App.Application.Context;
             // Each call creates a new MediaPlayer from a fixed raw resource, so SetSound must run
-            // before Play or Stop.
+            // before Play or Stop. The previous one is released first.
+            if (this.soundPlayer != null) this.soundPlayer.Release();
             this.soundPlayer = MediaPlayer.Create(context, Resource.Raw.Notification2);
         }
 

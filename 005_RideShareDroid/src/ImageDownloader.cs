@@ -13,7 +13,7 @@ namespace RideShare.Droid
         /// </summary>
         public static async Task<byte[]> BitsFromWebDownloadAsync(string url)
         {
-            var wc = new WebClient();
+            using var wc = new WebClient();
             return await wc.DownloadDataTaskAsync(url);
         }
 
@@ -32,10 +32,13 @@ namespace RideShare.Droid
                     // Decode as a Bitmap.
                     var options = new BitmapFactory.Options
                     {
-                        OutWidth  = width,
-                        OutHeight = height
+                        InJustDecodeBounds = true
                     };
-
+                    // The first decode reads only the size; the second decodes at the largest
+                    // reduction that still covers width x height.
+                    await BitmapFactory.DecodeByteArrayAsync(bits, 0, bits.Length, options);
+                    options.InSampleSize = Math.Max(1, Math.Min(options.OutWidth / width, options.OutHeight / height));
+                    options.InJustDecodeBounds = false;
                     bitmap = await BitmapFactory.DecodeByteArrayAsync(bits, 0, bits.Length, options);
                 }
             }

@@ -62,7 +62,8 @@ namespace RideShare.Droid
 				if (cardNumberField.Text.Length > 3 && !cardNumberField.Text.EndsWith("-"))
 				{
 					// Assigning Text raises this event again. While the flag is set, that nested
-					// call clears it and returns.
+					// call clears it and returns; text ending in a dash skips it, so it is also
+					// cleared below.
 					if (isUpdatingCardNumber)
 					{
 						isUpdatingCardNumber = false;
@@ -76,6 +77,7 @@ namespace RideShare.Droid
 					cardNumberField.Text = Regex.Replace(digits, "\\d{4}", "$&-");
 					// This moves the caret to the end, because replacing Text resets it.
 					cardNumberField.SetSelection(cardNumberField.Text.Length);
+					isUpdatingCardNumber = false;
 				}
 			};
 
@@ -85,8 +87,9 @@ namespace RideShare.Droid
 			cardExpirationField.TextChanged += (sender, args) => {
 
 				// After the second month digit the caret sits at 2, so "12" becomes "12/". The
-				// number keyboard cannot type the slash, so code adds it.
-				if (cardExpirationField.SelectionStart == 2)
+				// number keyboard cannot type the slash, so code adds it; deleting the slash adds
+				// no text, so it is not added back.
+				if (cardExpirationField.SelectionStart == 2 && args.AfterCount > 0)
 				{
 					cardExpirationField.Text = cardExpirationField.Text + "/";
 					cardExpirationField.SetSelection (cardExpirationField.Text.Length);

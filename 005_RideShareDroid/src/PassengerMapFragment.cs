@@ -151,7 +151,7 @@ namespace RideShare.Droid
 			currentMarkers = new List<Marker> ();
 
 			// Elapsed handlers are attached in OnStart and detached in OnStop, so ticks while
-			// stopped do nothing; the timers keep running meanwhile.
+			// stopped do nothing; the timers keep running meanwhile, until the view is destroyed.
 			autoRefreshTimer = new Timer ();
 			// Nearest drivers refresh every 10 s while no ride is assigned; LoadDriverInformation
 			// and UpdateDriverPosition turn this off.
@@ -226,7 +226,18 @@ namespace RideShare.Droid
 			if (map != null) {
 				LanreLixSDK.Logger.Debug ("Stopped observing my location");
 				map.MyLocationEnabled = false;
+				// OnStart makes a new provider, so this one stops for good.
+				droidGPSProvider.StopLocationUpdates ();
+				droidGPSProvider.ELocationUpdated -= HandleELocationUpdated;
 			}
+		}
+
+		public override void OnDestroyView ()
+		{
+			base.OnDestroyView ();
+			// OnCreateView makes new timers, so these stop for good.
+			autoRefreshTimer.Stop ();
+			etaTimer.Stop ();
 		}
 
 		public override void OnDestroy ()
@@ -310,8 +321,11 @@ namespace RideShare.Droid
 		private void AddressTextOnClickListener (object sender, EventArgs e)
 		{
 			var intent = new Intent (Activity, typeof(AddressResolutionActivity));
-			intent.PutExtra (AddressResolutionActivity.LatitudeExtra, ViewModel.CurrentLocation [0]);
-			intent.PutExtra (AddressResolutionActivity.LongitudeExtra, ViewModel.CurrentLocation [1]);
+			// Before the first location there is no position to search around.
+			if (ViewModel.CurrentLocation != null) {
+				intent.PutExtra (AddressResolutionActivity.LatitudeExtra, ViewModel.CurrentLocation [0]);
+				intent.PutExtra (AddressResolutionActivity.LongitudeExtra, ViewModel.CurrentLocation [1]);
+			}
 			if (ViewModel.GeocodedAddress != null)
 				intent.PutExtra (AddressResolutionActivity.SearchTermExtra, ViewModel.GeocodedAddress.formatted_address);
 			// The result comes back in OnActivityResult, which ignores the request code and acts
@@ -539,11 +553,9 @@ namespace RideShare.Droid
 			{
 				if(shouldCalculateETA) AutoRefreshETA (this, null); //update driver ETA
 				autoRefreshTimer.Enabled = false; //stop updating available drivers
-				// Runs before the map null check below, so a null map fails here first; that check
-				// only guards the marker and camera calls after it.
-				map.MyLocationEnabled = false; //hide blue dot
 				locationPinImage.Visibility = ViewStates.Gone;
 				if (map == null) return;
+				map.MyLocationEnabled = false; //hide blue dot
 
 				lastDriverCoord = new LatLng (driverPosition.Latitude, driverPosition.Longitude);
 				pickupPoint = GetPickupLocation ();

@@ -30,9 +30,8 @@ namespace RideShare.Droid
         GoogleMap map;
         
         /// <summary>
-        /// Seeded from the last known GPS fix when the fragment is constructed. It is never
-        /// reassigned, so the camera bounds always use this starting point even after the driver
-        /// marker moves.
+        /// Seeded from the last known GPS fix when the fragment is constructed, and moved with each
+        /// location update, so the camera bounds follow the driver.
         /// </summary>
         LatLng driverLocation = new LatLng(App.Instance.GPS.LastLocation.Latitude, App.Instance.GPS.LastLocation.Longitude);
         bool userLocationUpdated = false;
@@ -84,6 +83,8 @@ namespace RideShare.Droid
         /// </summary>
         private bool rideCancelledByDriver = false;
         private DroidImageLoader droidImageLoader;
+        private DroidGPSProvider gpsProvider;
+        private System.Reactive.Disposables.CompositeDisposable bindings = new System.Reactive.Disposables.CompositeDisposable();
 
         public RideAcceptedMapFragment() : base()
         {
@@ -154,7 +155,7 @@ namespace RideShare.Droid
             ResetViews();
 
             // Must run after InitializeMap because it adds markers to the map field. If the map is
-            // still null at this point, this throws.
+            // still null at this point, no markers are added.
             InitializeRide ();
 
             BindButtons();
@@ -176,15 +177,15 @@ namespace RideShare.Droid
                 // 0 and longitude at index 1.
                 var p = RideShare.Core.Geohash.Decode (this.ViewModel.RideOffer.OfferLocation);
                 this.passengerLocation = new LatLng (p[0], p[1]);
-                this.driverMarker = map.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
-                this.passengerMarker = map.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
+                this.driverMarker = map?.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
+                this.passengerMarker = map?.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
                 droidImageLoader.GetImageBitmapFromUrl (ViewModel.RideOffer.PassengerPicture, passengerPicture);
 
             } else {
                 var p = RideShare.Core.Geohash.Decode (App.Instance.DriverMode.UnfinishedRide.RequestPosition);
                 this.passengerLocation = new LatLng (p[0], p[1]);
-                this.driverMarker = map.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
-                this.passengerMarker = map.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
+                this.driverMarker = map?.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
+                this.passengerMarker = map?.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
                 droidImageLoader.GetImageBitmapFromUrl (App.Instance.DriverMode.UnfinishedRide.PassengerPicture, passengerPicture);
             }
         }
@@ -193,13 +194,13 @@ namespace RideShare.Droid
         {
             // These bindings read through RideOffer, so they show nothing when the screen was
             // opened from an unfinished ride with no offer.
-            this.OneWayBind(this.ViewModel, x => x.ArrivalTime, x => x.driverETATextView.Text);
-            this.OneWayBind(this.ViewModel, x => x.RideOffer.PassengerName, x => x.passengerNameTextView.Text);
-            this.OneWayBind(this.ViewModel, x => x.RideOffer.OfferAddress, x => x.passengerAddressTextView.Text);
-            this.OneWayBind(this.ViewModel, x => x.PassengerRating, x => x.passengerRating.Rating);
+            bindings.Add(this.OneWayBind(this.ViewModel, x => x.ArrivalTime, x => x.driverETATextView.Text));
+            bindings.Add(this.OneWayBind(this.ViewModel, x => x.RideOffer.PassengerName, x => x.passengerNameTextView.Text));
+            bindings.Add(this.OneWayBind(this.ViewModel, x => x.RideOffer.OfferAddress, x => x.passengerAddressTextView.Text));
+            bindings.Add(this.OneWayBind(this.ViewModel, x => x.PassengerRating, x => x.passengerRating.Rating));
 
             // Subscribed here in BindViewModel, which runs from OnStart, and removed in OnStop, so
-            // ride events are only handled while the fragment is visible.
+            // ride events and bindings are only handled while the fragment is visible.
             this.ViewModel.ArrivedEvent += Arrived;
             this.ViewModel.RideStartedEvent += RideStarted;
             this.ViewModel.RideEndedEvent += RideEnded;
@@ -272,8 +273,8 @@ namespace RideShare.Droid
         {
             base.OnStart ();
 
-            // InitializeMap runs again on every start, so each start creates another GPS provider
-            // with its own location handler. It is also called from OnCreateView.
+            // InitializeMap runs again on every start and restarts the one GPS provider, which OnStop
+            // stops. It is also called from OnCreateView.
             InitializeMap ();
 
             this.BindViewModel();
@@ -287,6 +288,9 @@ namespace RideShare.Droid
             this.ViewModel.RideStartedEvent -= RideStarted;
             this.ViewModel.RideEndedEvent -= RideEnded;
             this.ViewModel.RideCanceledEvent -= RideCanceled;
+            bindings.Clear();
+            if (gpsProvider != null)
+                gpsProvider.StopLocationUpdates ();
         }
 
         void InitializeMap()
@@ -309,10 +313,12 @@ namespace RideShare.Droid
                 HUDControls.Instance.ShowAlertWithButton ("Google Play Services", "We could not load the map because Google Play Services is not Installed, please install it from the Play Store.", "OK", null);
             }
 
-            var gpsProvider = new DroidGPSProvider ();
-            gpsProvider.SetAccuracyLevel(GPSAccuracyLevel.High);
+            if (gpsProvider == null) {
+                gpsProvider = new DroidGPSProvider ();
+                gpsProvider.SetAccuracyLevel(GPSAccuracyLevel.High);
+                gpsProvider.ELocationUpdated += HandleELocationUpdated;
+            }
             gpsProvider.StartLocationUpdates ();
-            gpsProvider.ELocationUpdated += HandleELocationUpdated;
         }
 
         void HandleELocationUpdated (object sender, RideShare.Core.LocationUpdatedEventArgs updateArguments)
@@ -323,6 +329,7 @@ namespace RideShare.Droid
             }
 
             this.lastLocation = updateArguments.Location;
+            driverLocation = new LatLng (updateArguments.Location.Latitude, updateArguments.Location.Longitude);
 
             try {
                 LatLngBounds.Builder builder = new LatLngBounds.Builder ();
@@ -338,8 +345,7 @@ namespace RideShare.Droid
 
                 userLocationUpdated = true;
 
-                // The marker follows live GPS updates, but the bounds above still use the initial
-                // driverLocation.
+                // The marker follows live GPS updates, as the bounds above do.
                 if (driverMarker != null) {
                     driverMarker.Position = new LatLng (updateArguments.Location.Latitude, updateArguments.Location.Longitude);
                 }
@@ -416,8 +422,8 @@ namespace RideShare.Droid
         void HandleCallPassenger (object sender, EventArgs e)
         {
             // ActionCall dials right away and needs the CALL_PHONE permission. The number comes
-            // from RideOffer.
-            var uri = Android.Net.Uri.Parse("tel:" + ViewModel.RideOffer.PassengerPhone);
+            // from RideOffer, or from the unfinished ride when there is no offer.
+            var uri = Android.Net.Uri.Parse("tel:" + (ViewModel.RideOffer != null ? ViewModel.RideOffer.PassengerPhone : App.Instance.DriverMode.UnfinishedRide.PassengerPhone));
             var intent = new Intent(Intent.ActionCall);
             intent.SetData(uri);
             this.StartActivity(intent);
@@ -450,9 +456,9 @@ namespace RideShare.Droid
 
         void ShowDirections (object sender, EventArgs e)
         {
-            // The address is concatenated unencoded into the query part of a geo URI, which opens
-            // a maps app searching for it.
-            var geoUri = "geo:0,0?q=" + ViewModel.RideOffer.OfferAddress;
+            // The address, from RideOffer or else the unfinished ride, is encoded into the query
+            // part of a geo URI, which opens a maps app searching for it.
+            var geoUri = "geo:0,0?q=" + Uri.EscapeDataString (ViewModel.RideOffer != null ? ViewModel.RideOffer.OfferAddress : App.Instance.DriverMode.UnfinishedRide.RequestAddress);
             var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(geoUri));
             this.StartActivity(intent);
         }

@@ -207,10 +207,12 @@ namespace RideShare.Droid {
 					break;
 
     			case "ControlIdle":
-                    // Aux "true" takes a full wake lock to keep the screen on while idle. Any
-                    // other value releases it.
+                    // Aux "true" takes a full wake lock to keep the screen on while idle, in place
+                    // of one still held. Any other value releases it.
                     if (e.Aux.Equals("true"))
                     {
+                        if (wakeLock != null && wakeLock.IsHeld)
+                            wakeLock.Release();
                         PowerManager powerManager = (PowerManager)GetSystemService(Context.PowerService);
                         wakeLock = powerManager.NewWakeLock(WakeLockFlags.Full, WAKE_LOCK_TAG);
                         wakeLock.Acquire();

@@ -67,7 +67,8 @@ namespace RideShare.Droid
 
         public void Close()
         {
-            if (IsConnected)
+            // SendTo never connects the socket, so it is closed whether or not it is connected.
+            if (udpConnection != null)
             {
                 udpConnection.Close();
             }

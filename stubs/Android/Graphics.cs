@@ -53,6 +53,7 @@ namespace Android.Graphics
             public bool InJustDecodeBounds { get; set; }
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
+            public int InSampleSize { get; set; }
         }
 
         /// <summary>A bitmap for PNG, JPEG, GIF, BMP or WebP bytes; null for anything else.</summary>

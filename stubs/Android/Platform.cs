@@ -76,6 +76,8 @@ namespace Android.Media
         public void Start() { lock (Playing) if (!Playing.Contains(this)) Playing.Add(this); }
 
         public void Stop() { lock (Playing) Playing.Remove(this); }
+
+        public void Release() => Stop();
     }
 }
 

@@ -27,8 +27,11 @@ namespace Android.Text
 
     public class TextChangedEventArgs : EventArgs
     {
-        internal TextChangedEventArgs(IEnumerable<char> text) { Text = text; }
+        internal TextChangedEventArgs(IEnumerable<char> text, int afterCount) { Text = text; AfterCount = afterCount; }
 
         public IEnumerable<char> Text { get; }
+
+        /// <summary>How many characters replaced the changed span: the whole text when set, one for a typed key.</summary>
+        public int AfterCount { get; }
     }
 }

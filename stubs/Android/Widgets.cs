@@ -49,14 +49,14 @@ namespace Android.Widget
 
         int MaxLength => filters.OfType<InputFilterLengthFilter>().Select(f => f.Max).DefaultIfEmpty(int.MaxValue).Min();
 
-        internal void Replace(string value, int caret)
+        internal void Replace(string value, int caret, int? afterCount = null)
         {
             if (value.Length > MaxLength)
                 value = value.Substring(0, MaxLength);
             var old = text;
             text = value;
             Caret = Math.Min(caret, value.Length);
-            TextChanged?.Invoke(this, new TextChangedEventArgs(value));
+            TextChanged?.Invoke(this, new TextChangedEventArgs(value, afterCount ?? value.Length));
             AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(new Editable(this)));
             if (old != value)
                 Changed(nameof(Text));
@@ -72,7 +72,7 @@ namespace Android.Widget
                 if (InputType.HasFlag(InputTypes.ClassNumber) && !char.IsDigit(c) || text.Length >= MaxLength)
                     continue;
                 var at = Math.Clamp(Caret, 0, text.Length);
-                Replace(text.Insert(at, c.ToString()), at + 1);
+                Replace(text.Insert(at, c.ToString()), at + 1, 1);
             }
         }
 

@@ -74,6 +74,9 @@ namespace RideShare.Tests
 				Assert.Contains("passenger_origin \"483 George St, Sydney NSW 2000, Australia\"", ride);
 				Assert.Contains("passenger_rating rating 4.5", ride);
 				Assert.Contains("driver_eta_text \"ETA: 3 minutes\"", dana.WaitFor("ETA: "));
+				// The camera keeps the moving driver and the passenger in view.
+				dana.Do("gps -33.8760 151.2080");
+				dana.WaitFor("driver_map_view camera -33.8746,151.20705");
 				dana.Do("tap button_i_have_arrived");
 				dana.WaitFor("PASSENGER IS IN");
 				dana.Do("tap button_passenger_is_in");
@@ -104,8 +107,12 @@ namespace RideShare.Tests
 		{
 			using (var world = new World()) {
 				var dana = Driving(world);
+				dana.Do("gps -33.8740 151.2070");
 				var alex = Requesting(world);
-				dana.WaitFor("acceptRideLayout");
+				// The offer shows Dana's pin where she is now, once.
+				var offer = dana.WaitFor("acceptRideLayout");
+				Assert.Single(Regex.Matches(offer, "ic_launcher"));
+				Assert.Contains("marker \"\" -33.874,151.207 ic_launcher", offer);
 				dana.Do("tap acceptRideBtn");
 				dana.WaitFor("I HAVE ARRIVED");
 				dana.Do("menu CANCEL");

@@ -36,7 +36,18 @@ namespace RideShare.Tests
 		public void PickupSearchMovesTheMapToTheTappedPlace()
 		{
 			using (var world = new World()) {
-				var alex = world.Phone().SignedIn();
+				var alex = world.Phone();
+				alex.LogIn();
+				// Opened and closed before the first GPS fix; then that fix alone moves the map.
+				alex.Do("tap address_text");
+				alex.WaitFor("AddressResolutionActivity");
+				alex.Do("back");
+				alex.Do("gps -33.8732 151.2061");
+				alex.WaitFor("Welcome to Sydney");
+				alex.Do("tap OK");
+				alex.Do("gps -33.8568 151.2153");
+				Assert.Contains("map camera -33.8732,151.2061", alex.Do("wait 1"));
+
 				alex.Do("tap address_text");
 				alex.WaitFor("AddressResolutionActivity");
 				// The screen asks for the places near and for its address at once, and each key asks again; replies
@@ -72,6 +83,8 @@ namespace RideShare.Tests
 
 				dana.Call("POST", "ride/" + hash + "/accept");
 				var screen = alex.WaitFor("arriving in 3 minutes");
+				alex.WaitFor("driver_profile_image image CircleDrawable");
+				alex.WaitFor("driver_carphoto image bitmap");
 				Assert.Contains("driver_name \"Dana Driver\"", screen);
 				Assert.Contains("driver_rating rating 4.9", screen);
 				Assert.Contains("marker \"Driver\" -33.8718,151.2067 ic_pin_car", screen);
@@ -108,6 +121,8 @@ namespace RideShare.Tests
 				var alex = world.Phone().SignedIn();
 				alex.WaitFor("ic_pin_car");
 				Request(alex);
+				// No driver mode while a ride is requested: the switch goes back off.
+				Assert.Contains("DriverMode off", alex.Do("check DriverMode on"));
 				while (!alex.Do("tap cancelRequestRideButton").Contains("Are you sure you want to cancel this ride request?"))
 					alex.Do("wait 0.2");
 				alex.Do("tap Yes");
@@ -156,6 +171,21 @@ namespace RideShare.Tests
 				alex.Do("menu DONATE");
 				alex.WaitFor("DrawerActivity");
 				Assert.DoesNotContain("pending_donations", passenger.Call("GET", "area/" + World.TownHall).ToJsonString());
+				alex.Dispose();
+
+				// Another finished ride, and Alex has removed his cards: DONATE has no card to pay with.
+				hash = passenger.Call("POST", "ride", new { position = World.TownHall, address = "483 George St" })["hash"];
+				dana.Call("POST", "ride/" + hash + "/accept");
+				dana.Call("POST", "ride/" + hash + "/start");
+				dana.Call("POST", "ride/" + hash + "/finish", new { toll_amount = 0 });
+				foreach (var card in passenger.Call("GET", "payment")["credit_cards"].AsArray())
+					passenger.Call("DELETE", "payment/" + card["hash"]);
+				var again = world.Phone(dataDir: alex.DataDir);
+				again.Do("gps -33.8732 151.2061");
+				again.WaitFor("DonateAndRateActivity");
+				again.Do("wait 1");
+				again.Do("menu DONATE");
+				again.WaitFor("There was an error trying to send your donation");
 			}
 		}
 

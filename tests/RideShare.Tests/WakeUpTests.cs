@@ -28,6 +28,14 @@ namespace RideShare.Tests
 				// The image popup is the dialog without a title.
 				Assert.DoesNotContain("dialog \"\"", again.Do("wait 1"));
 			}
+			// A picture that cannot be downloaded leaves the popup empty.
+			using (var world = new World("latest_app_version", "2.1", "{\"id\":3,\"type\":2,\"title\":\"Gone\",\"content\":\"/gone.png\"}")) {
+				var alex = world.Phone();
+				alex.LogIn();
+				alex.Do("gps -33.8732 151.2061");
+				alex.WaitFor("dialog \"\"");
+				Assert.DoesNotContain("image bitmap", alex.Do("wait 1"));
+			}
 		}
 
 		[Fact]

@@ -140,12 +140,11 @@ namespace RideShare.Droid.Fragments
 			}
 		}
 		/// <summary>
-		/// Runs whenever the menu is prepared, so the items revert to Edit-only even if editStatus
-		/// is still true.
+		/// Runs whenever the menu is prepared, so the items follow editStatus.
 		/// </summary>
 		public override void OnPrepareOptionsMenu (Android.Views.IMenu menu)
 		{
-			HandleActionBarItems (false);
+			HandleActionBarItems (editStatus);
 			base.OnPrepareOptionsMenu (menu);
 		}
 
