@@ -1,5 +1,6 @@
 using System;
 using static LanreLix.Core.LanreLixSDK;
+using LanreLix.Core.Models;
 
 namespace LanreLix.Logger
 {
@@ -28,7 +29,7 @@ namespace LanreLix.Logger
 
 			// Dispatch runs even when the level filter suppressed printing, so the sender sees
 			// every message.
-			LanreLix.Core.LanreLixSDK.Dispatcher.Dispatch<LanreLix.Core.Models.LogEntry>(new LanreLix.Core.Models.LogEntry (level, str, ex));
+			Dispatcher.Dispatch<LogEntry>(new LogEntry (level, str, ex));
 		}
 
 		public void InternalLog (string str)
