@@ -22,7 +22,7 @@ namespace RideShare.Core
 
         public GooglePlaceSearch SelectedGooglePlace;
         public Geocoding.Address GeocodedAddress;
-        public event EventHandler<IPlacesEventArgs> ReloadData;
+        public event EventHandler<PlacesEventArgs> ReloadData;
 
         public string SearchTerms
         {

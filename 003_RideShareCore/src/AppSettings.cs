@@ -44,7 +44,7 @@ namespace RideShare.Core
 
         public static int TimeoutForHttpCalls = 20;
 
-        public static string GooglaPlacesAPIKey = "YOUR_GOOGLE_PLACES_API_KEY";
+        public static string GooglePlacesAPIKey = "YOUR_GOOGLE_PLACES_API_KEY";
 
         public static string DriverSignUpUrl = "http://www.carpool.example";
 
@@ -54,7 +54,7 @@ namespace RideShare.Core
         public static bool iOS6Device = false;
 
         public static readonly string AdjustTouchToken = "YOUR_ADJUST_TOUCH_TOKEN";
-        public static readonly string AdjustDriodToken = "YOUR_ADJUST_DROID_TOKEN";
+        public static readonly string AdjustDroidToken = "YOUR_ADJUST_DROID_TOKEN";
 
         /// <summary>
         /// The STG and PRD pairs mirror the ApiUrl_STG and ApiUrl_PRD split. This class never picks
@@ -74,7 +74,7 @@ namespace RideShare.Core
         #endregion
 
 
-        #region Consturctor
+        #region Constructor
 
         /// <summary>
         /// Default constructor.

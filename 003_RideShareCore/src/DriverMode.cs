@@ -347,7 +347,7 @@ namespace RideShare.Core
         }
 
         // Gutcheck: Simply get the position and rebuild if something goes wrong
-        public FinishRideJsonEntity GetFinisheRideJson(string rideHash)
+        public FinishRideJsonEntity GetFinishRideJson(string rideHash)
         {
             // SingleOrDefault throws if the hash appears more than once, and throws on a null
             // RidesList if the cache read has not finished yet. An unknown hash returns an empty

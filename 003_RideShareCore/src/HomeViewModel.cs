@@ -651,14 +651,14 @@ namespace RideShare.Core
       }
 
       CalculateDriverArrivalTimeCancellation = new CancellationTokenSource ();
-      CalculareDriverArrivalTime (CalculateDriverArrivalTimeCancellation.Token);
+      CalculateDriverArrivalTime (CalculateDriverArrivalTimeCancellation.Token);
 
     }
 
     /// <summary>
     /// Calculates the driver's arrival time.
     /// </summary>
-    async private void CalculareDriverArrivalTime(CancellationToken cancellationToken)
+    async private void CalculateDriverArrivalTime(CancellationToken cancellationToken)
     {
       // An ETA is only computed for an accepted ride whose driver position is already known.
       if (App.Instance.CurrentRide == null || 

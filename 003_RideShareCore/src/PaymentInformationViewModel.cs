@@ -18,7 +18,7 @@ namespace RideShare.Core
 
         private string _voucherCode;
         private List<CreditCard> _creditCards;
-        private string _avaiableCredit;
+        private string _availableCredit;
         private int _singleRideCredit;
         private IObservable<bool> FormIsValid;
 
@@ -69,11 +69,11 @@ namespace RideShare.Core
         public String AvailableCredit {
             get
             {
-                return _avaiableCredit;
+                return _availableCredit;
             }
             set
             {
-                this.RaiseAndSetIfChanged(ref _avaiableCredit, value, "AvailableCredit");
+                this.RaiseAndSetIfChanged(ref _availableCredit, value, "AvailableCredit");
             }
         }
         public int SingleRideCredit {

@@ -22,7 +22,7 @@ namespace RideShare.Core
         private string autocompleteUrl = googleApisUrl + "/place/autocomplete/json";
         private string searchUrl = googleApisUrl + "/place/nearbysearch/json";
         private string detailsUrl = googleApisUrl + "/place/details/json";
-        private string apiKey = AppSettings.GooglaPlacesAPIKey;
+        private string apiKey = AppSettings.GooglePlacesAPIKey;
         private int radiusInMeters = 1000;
 
 

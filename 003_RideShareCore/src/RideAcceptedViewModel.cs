@@ -288,7 +288,7 @@ namespace RideShare.Core
 			HUDControls.Instance.Show ("Finishing ride...");
 			// The finish payload is built by driver mode from the ride hash, and the parsed toll
 			// is set on it before sending.
-			FinishRideJsonEntity jsonRide =  App.Instance.DriverMode.GetFinisheRideJson (RideOffer.RideHash);
+			FinishRideJsonEntity jsonRide =  App.Instance.DriverMode.GetFinishRideJson (RideOffer.RideHash);
 			jsonRide.TollAmount = toll;
 			rideAPI.EndRide (RideOffer.RideHash, jsonRide, s => {
 				IAdjustWrapper adjust = App.Instance.Adjust;

@@ -262,8 +262,8 @@ namespace RideShare.Core
 				
 				// The driver's position arrives as a geohash and is decoded the same way as the
 				// pickup location.
-				var decodedPickupLocation = Geohash.Decode(jObject["geohash"].ToString());
-				this.RideInProgressDelegate.DriverPositionEvent(new Rocket.Library.Common.Location(decodedPickupLocation[0], decodedPickupLocation[1]));
+				var decodedDriverPosition = Geohash.Decode(jObject["geohash"].ToString());
+				this.RideInProgressDelegate.DriverPositionEvent(new Location(decodedDriverPosition[0], decodedDriverPosition[1]));
 				break;
 			case "no_drivers_found":
 				LanreLixSDK.Logger.Info("No drivers found for the ride: {0}", jObject["ride_hash"].ToString());

@@ -174,7 +174,7 @@ namespace RideShare.Droid
 
 		}
 
-		void ReloadData (object sender, IPlacesEventArgs e)
+		void ReloadData (object sender, PlacesEventArgs e)
 		{
 			// Any event type other than PlacesSearchResultEventArgs is cast to
 			// PlacesAutocompleteEventArgs. A third type would make both casts null and throw.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 namespace RideShare.Core.Models
 {
-    public class PlacesSearchResultEventArgs : IPlacesEventArgs
+    public class PlacesSearchResultEventArgs : PlacesEventArgs
     {
         public List<GooglePlaceSearchResult> DataAddr;
         public List<GooglePlaceSearchResult> DataPlaces;
@@ -15,7 +15,7 @@ namespace RideShare.Core.Models
         }
     }
 
-    public class PlacesAutocompleteEventArgs : IPlacesEventArgs
+    public class PlacesAutocompleteEventArgs : PlacesEventArgs
     {
         public List<GooglePlaceAutocompleteResult> DataAddr;
         public List<GooglePlaceAutocompleteResult> DataPlaces;
@@ -32,12 +32,12 @@ namespace RideShare.Core.Models
     /// The base fields DataAddress and DataPlaces are never set by these subclasses, which keep
     /// their own typed lists.
     /// </summary>
-    public class IPlacesEventArgs : EventArgs
+    public class PlacesEventArgs : EventArgs
     {
         public IEnumerable<GooglePlaceSearch> DataAddress;
         public IEnumerable<GooglePlaceSearch> DataPlaces;
 
-        public IPlacesEventArgs()
+        public PlacesEventArgs()
         {
         }
     }
