@@ -9,7 +9,6 @@ public static class DateTimeExtension
     public static double ToUnixTimestamp(this DateTime source)
     {
         // Values of Unspecified kind are treated as local time. 1970-01-01 00:00:01 UTC gives 1.
-        var totalSeconds = (source.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
-        return (totalSeconds);
+        return (source.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
     }
 }

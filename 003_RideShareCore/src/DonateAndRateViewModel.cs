@@ -136,7 +136,7 @@ namespace RideShare.Core
 			this.CreditCardList = c.CreditCards;
 			// If several cards are flagged default, the last one wins.
 			this.CreditCardList.ForEach (cc => {
-				if ((cc.IsDefault == true)) {
+				if (cc.IsDefault) {
 					this.CreditCardHash = cc.Hash;
 				}
 			});

@@ -359,9 +359,7 @@ namespace RideShare.Core
                 ride = new TrackingRideJsonEntity();
             }
 
-            FinishRideJsonEntity r = new FinishRideJsonEntity { Track = ride.Track };
-
-            return r;
+            return new FinishRideJsonEntity { Track = ride.Track };
         }
 
         // Save to cache after every fifth location save to avoid cache overflow

@@ -31,7 +31,7 @@ namespace RideShare.Core
                     _instance = Locator.Current.GetService<IHUDControls>();
 
                 }
-                return (_instance);
+                return _instance;
             }
         }
         #endregion
