@@ -232,7 +232,7 @@ namespace RideShare.Core
 
 			var rideHash = App.Instance.CurrentRide == null ? App.Instance.PendingDonation.RideHash : App.Instance.CurrentRide.RideHash;
 
-			var ride = new RideShare.Core.API.Ride ();
+			var ride = new Ride ();
 
 			ride.DonateAndRateDriver (rideHash, donationEntity,
 				s => this.DonationSuccess (s, rideHash),

@@ -45,7 +45,7 @@ namespace RideShare.Core
         {
             HUDControls.Instance.Show("Please wait...", -1f, HUDMaskType.Clear);
 
-            new RideShare.Core.API.Driver().SendLogs(logs, 
+            new Driver().SendLogs(logs, 
                                                      s =>
                                                      {
                                                          // The log registry is cleared only after the server

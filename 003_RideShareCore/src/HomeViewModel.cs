@@ -285,7 +285,7 @@ namespace RideShare.Core
       DriversAvailable = s.Count > 0;
     }
 
-    private void RefreshNearestError(RideShare.Core.Models.RESTError e)
+    private void RefreshNearestError(RESTError e)
     {
       LanreLix.Core.LanreLixSDK.Logger.Error ("Refreshing nearest drivers error: {0} {1}", e, e.statusCode, e.errorMessage.ToString ());
 
@@ -353,7 +353,7 @@ namespace RideShare.Core
       AvailableOnTheArea = true;
     }
 
-    private void NearestDriverError(RideShare.Core.Models.RESTError e)
+    private void NearestDriverError(RESTError e)
     {
       LanreLix.Core.LanreLixSDK.Logger.Error ("Nearest drivers error: {0} {1}", e, e.statusCode, e.errorMessage.ToString ());
       if (e.statusCode == -1) {
@@ -457,7 +457,7 @@ namespace RideShare.Core
 
     }
 
-    private void RequestError (RideShare.Core.Models.RESTError e)
+    private void RequestError (RESTError e)
     {
       
       LanreLix.Core.LanreLixSDK.Logger.Error ("Error on ride request: {0} {1}", e.exception, e.errorMessage, e.APIError);
@@ -542,7 +542,7 @@ namespace RideShare.Core
       Task.Factory.StartNew (() => App.Instance.CancelRide ());
     }
 
-    private void CancelRideRequestError (RideShare.Core.Models.RESTError e)
+    private void CancelRideRequestError (RESTError e)
     {
       HUDControls.Instance.Dismiss ();
       LanreLix.Core.LanreLixSDK.Logger.Error ("Error trying to cancel ride request: {0}", e.exception, e.errorMessage);
@@ -591,7 +591,7 @@ namespace RideShare.Core
       Task.Factory.StartNew (() => App.Instance.CancelRide ());
     }
 
-    private void CancelError (RideShare.Core.Models.RESTError e)
+    private void CancelError (RESTError e)
     {
       HUDControls.Instance.Dismiss ();
 
@@ -630,7 +630,7 @@ namespace RideShare.Core
 
     }
 
-    private void ConfirmCancelError(RideShare.Core.Models.RESTError e)
+    private void ConfirmCancelError(RESTError e)
     {
       HUDControls.Instance.Dismiss ();
       HUDControls.Instance.ShowAlertWithButton ("Sorry!", "There was an error trying to cancel your ride, please contact support.", "OK", null);

@@ -53,7 +53,7 @@ namespace RideShare.Core
         [JsonProperty("area_code")]
         public string AreaCode {
             get {
-                return RideShare.Core.AppSettings.AreaCode;
+                return AppSettings.AreaCode;
             }
             
         }
@@ -171,11 +171,11 @@ namespace RideShare.Core
 
 			var adjust = App.Instance.Adjust;
 			var adjustParameters = new Dictionary<string, string>();
-			adjustParameters.Add("app_version", RideShare.Core.AppSettings.AppVersionIdentifier);
-			adjustParameters.Add("device_type", RideShare.Core.AppSettings.DeviceModel);
+			adjustParameters.Add("app_version", AppSettings.AppVersionIdentifier);
+			adjustParameters.Add("device_type", AppSettings.DeviceModel);
 			// Country parameter is fixed regardless of AreaCode.
 			adjustParameters.Add("shop_country", "AU");
-			adjustParameters.Add("customer_id", RideShare.Core.AppState.Instance.UserHash);
+			adjustParameters.Add("customer_id", AppState.Instance.UserHash);
 			adjust.TrackEvent("ADJUST_EVENT_TOKEN", adjustParameters);
 
             if (NewCardAdded != null)

@@ -31,7 +31,7 @@ namespace RideShare.Core
 
         public ProfileViewModel()
         {
-            userAPI = new RideShare.Core.API.User();
+            userAPI = new User();
             // An error leaves names null and email and phone empty, and is shown.
             userAPI.GetUserInfo(profile => {
 

@@ -41,7 +41,7 @@ namespace RideShare.Core
 		/// Gets or sets the pickup location.
 		/// </summary>
 		/// <value>The pickup location.</value>
-		public Rocket.Library.Common.Location PickupLocation { get; set; }
+		public Location PickupLocation { get; set; }
 
 		/// <summary>
 		/// Gets or sets the state.
@@ -89,7 +89,7 @@ namespace RideShare.Core
 
 			// The first two elements of the decoded geohash become the location's coordinates.
 			var decodedPickupLocation = Geohash.Decode(pickupLocation);
-			this.PickupLocation = new Rocket.Library.Common.Location(decodedPickupLocation[0], decodedPickupLocation[1]);
+			this.PickupLocation = new Location(decodedPickupLocation[0], decodedPickupLocation[1]);
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace RideShare.Core.API
             );
         }
 
-        public void AddVoucher(AddVoucherJsonEntity voucher, System.Action<VoucherAddedJsonEntity> successCallback, System.Action<RideShare.Core.Models.RESTError> errorCallback)
+        public void AddVoucher(AddVoucherJsonEntity voucher, Action<VoucherAddedJsonEntity> successCallback, Action<RESTError> errorCallback)
         {
             // Posts the area and voucher code. The typed reply or the error goes straight to the
             // callbacks.
