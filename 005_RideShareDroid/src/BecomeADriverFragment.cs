@@ -52,12 +52,12 @@ namespace RideShare.Droid
             RideShareApplication.currentActivity.ActionBar.Title = "BECOME A DRIVER";
 
             // Spinner choices come from the HowDidUHear and cities array resources.
-            var adapter = ArrayAdapter.CreateFromResource(this.Activity, Resource.Array.HowDidUHear, Android.Resource.Layout.SimpleSpinnerItem);
-            adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            howDidYouHearSpinner.Adapter = adapter;
-            var adapter1 = ArrayAdapter.CreateFromResource(this.Activity, Resource.Array.cities, Android.Resource.Layout.SimpleSpinnerItem);
-            adapter1.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            citySpinner.Adapter = adapter1;
+            var howDidYouHearAdapter = ArrayAdapter.CreateFromResource(this.Activity, Resource.Array.HowDidUHear, Android.Resource.Layout.SimpleSpinnerItem);
+            howDidYouHearAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            howDidYouHearSpinner.Adapter = howDidYouHearAdapter;
+            var cityAdapter = ArrayAdapter.CreateFromResource(this.Activity, Resource.Array.cities, Android.Resource.Layout.SimpleSpinnerItem);
+            cityAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            citySpinner.Adapter = cityAdapter;
 
             btnApply.Click += (sender, e) =>
             {

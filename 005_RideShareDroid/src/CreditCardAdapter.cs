@@ -45,12 +45,11 @@ namespace RideShare.Droid
         /// </summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            TextView TV;
-            TV = new TextView(_context);
+            TextView textView = new TextView(_context);
 
             var item = items[position];
-            TV.Text = item.CardNumber.ToString();
-            return TV;
+            textView.Text = item.CardNumber.ToString();
+            return textView;
         }
     }
 }

@@ -70,7 +70,7 @@ namespace RideShare.Droid
 			// path act on that switch.
 			var rowSwitch = item.FindViewById(Resource.Id.DriverMode) as Switch;
 
-			var model = item.FindViewById(Resource.Id.NameTextView) as TextView;
+			var nameTextView = item.FindViewById(Resource.Id.NameTextView) as TextView;
             var drawerLayout = item.FindViewById(Resource.Id.drawer_layout) as DrawerLayout;
 			// A reused row already has the handler, so it is removed before it is added.
 			rowSwitch.CheckedChange -= DriverModeSwitchChanged;
@@ -83,7 +83,7 @@ namespace RideShare.Droid
 			else
 				rowSwitch.Visibility = ViewStates.Gone;
 
-			model.SetText(i.Name, TextView.BufferType.Normal);
+			nameTextView.SetText(i.Name, TextView.BufferType.Normal);
 
 
 			return item;        

@@ -52,7 +52,7 @@ namespace RideShare.Droid
 		View passengerInfoLayout;
 		Button acceptRideButton;
 		TextView passengerNameText;
-		TextView passengeAddressText;
+		TextView passengerAddressText;
 		RatingBar passengerRating;
 		ImageView passengerProfileImage;
 		TextView passengerArrivalTimeText;
@@ -81,8 +81,8 @@ namespace RideShare.Droid
 			acceptRideLayout = view.FindViewById<View> (Resource.Id.acceptRideLayout);
 			this.acceptRideButton = view.FindViewById<Button> (Resource.Id.acceptRideBtn);
 			this.passengerNameText = view.FindViewById<TextView> (Resource.Id.acceptRideFirstname);
-			this.passengeAddressText = view.FindViewById<TextView> (Resource.Id.passengerAddressText);
-			this.passengeAddressText.Selected = true;
+			this.passengerAddressText = view.FindViewById<TextView> (Resource.Id.passengerAddressText);
+			this.passengerAddressText.Selected = true;
 			this.passengerRating = view.FindViewById<RatingBar> (Resource.Id.passengerRatingBar);
 			this.passengerProfileImage = view.FindViewById<ImageView> (Resource.Id.HomeProfPicture);
 			this.passengerArrivalTimeText = view.FindViewById<TextView> (Resource.Id.arrivalTimeText);
@@ -370,7 +370,7 @@ namespace RideShare.Droid
 		{
 			
 			passengerNameText.Text = ViewModel.RideOffer.PassengerName;
-			passengeAddressText.Text = ViewModel.RideOffer.OfferAddress;
+			passengerAddressText.Text = ViewModel.RideOffer.OfferAddress;
 			// The passenger rating is halved before display, so a 10-point value fills the 5-star
 			// bar. For example, 8 shows as 4 stars.
 			passengerRating.Rating = ViewModel.RideOffer.PassengerRating/2f;
@@ -433,8 +433,8 @@ namespace RideShare.Droid
 			// Clears the pin and nearby drivers, so the pin added below is the only one.
 			map.Clear();
 			NearestDriversMarkers.Clear();
-			double[] t = Geohash.Decode(ViewModel.RideOffer.OfferLocation);
-			LatLng PassengerLocation = new LatLng (t [0], t [1]);
+			double[] passengerCoordinates = Geohash.Decode(ViewModel.RideOffer.OfferLocation);
+			LatLng passengerLocation = new LatLng (passengerCoordinates [0], passengerCoordinates [1]);
 
 
 
@@ -442,7 +442,7 @@ namespace RideShare.Droid
 				.SetPosition(driverLocation)
 				.InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_launcher)));  	
 			map.AddMarker (new MarkerOptions ()
-				.SetPosition (PassengerLocation)
+				.SetPosition (passengerLocation)
 				.InvokeIcon (BitmapDescriptorFactory.FromResource( Resource.Drawable.ic_my_location)));
 
 			// ShouldZoomToBound is never set in this class, so it stays false and the camera is
@@ -450,7 +450,7 @@ namespace RideShare.Droid
 			if (ShouldZoomToBound)
 			{
 				LatLngBounds.Builder b = new LatLngBounds.Builder ();
-				b.Include(PassengerLocation);
+				b.Include(passengerLocation);
 				b.Include(lastDriverCoord);
 
 				// 25 is the padding in pixels around the bounds.

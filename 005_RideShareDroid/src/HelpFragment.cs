@@ -42,10 +42,10 @@ namespace RideShare.Droid
 			RideShareApplication.currentActivity = Activity;
 			// Inflated with no parent, so layout parameters on the root of MenuHelp are not
 			// applied.
-			View create = inflater.Inflate(Resource.Layout.MenuHelp, null);
+			View view = inflater.Inflate(Resource.Layout.MenuHelp, null);
 
 
-			AssignViews(create);
+			AssignViews(view);
 
 			btnHowItWorks.Click +=  (sender, e) => {
 				Activity.StartActivity(typeof(HowItWorksActivity));
@@ -65,7 +65,7 @@ namespace RideShare.Droid
 			// that is running.
 			txtCurrentVersion.Text = GetString (Resource.String.currentAppVersion , Activity.PackageManager.GetPackageInfo (Activity.PackageName, 0).VersionName);
 
-			return create;
+			return view;
 		}
 	}
 }

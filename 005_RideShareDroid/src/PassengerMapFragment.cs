@@ -80,7 +80,7 @@ namespace RideShare.Droid
 			mapView = view.FindViewById<MapView> (Resource.Id.map);
 			locationPinImage = view.FindViewById (Resource.Id.location_pin_image);
 			requestRideLayout = view.FindViewById (Resource.Id.request_ride_layout);
-			FixBackgroudRepeat (requestRideLayout);
+			FixBackgroundRepeat (requestRideLayout);
 
 			etaStatusText = view.FindViewById<TextView> (Resource.Id.etaStatusLabel);
 			addressText = view.FindViewById<TextView> (Resource.Id.address_text);
@@ -99,17 +99,17 @@ namespace RideShare.Droid
 			driverCallDriver = view.FindViewById<Button> (Resource.Id.driver_call_button);
 			driverRating = view.FindViewById<RatingBar>(Resource.Id.driver_rating);
 			// Setting rating bar color to yellow
-			var rating = (LayerDrawable)driverRating.ProgressDrawable;
+			var stars = (LayerDrawable)driverRating.ProgressDrawable;
 			// Layer 2 of the rating bar drawable is the filled stars; only that layer is tinted.
-			rating.GetDrawable (2).SetColorFilter(Color.Yellow, PorterDuff.Mode.SrcAtop);
+			stars.GetDrawable (2).SetColorFilter(Color.Yellow, PorterDuff.Mode.SrcAtop);
 
 			waitDriverLayout = view.FindViewById (Resource.Id.wait_driver_layout);
 			cancelRequestRideButton = view.FindViewById<Button> (Resource.Id.cancelRequestRideButton);
 			// Set Fonts
-			var latoThinFont = Typeface.CreateFromAsset (Android.App.Application.Context.Assets, "fonts/Montserrat-Regular.ttf");
-			addressText.SetTypeface (latoThinFont, TypefaceStyle.Normal);
-			etaStatusText.SetTypeface (latoThinFont, TypefaceStyle.Bold);
-			cancelRequestRideButton.SetTypeface (latoThinFont, TypefaceStyle.Bold);
+			var montserratFont = Typeface.CreateFromAsset (Android.App.Application.Context.Assets, "fonts/Montserrat-Regular.ttf");
+			addressText.SetTypeface (montserratFont, TypefaceStyle.Normal);
+			etaStatusText.SetTypeface (montserratFont, TypefaceStyle.Bold);
+			cancelRequestRideButton.SetTypeface (montserratFont, TypefaceStyle.Bold);
 		}
 
 		public override void OnCreate (Bundle savedInstanceState)
@@ -127,7 +127,7 @@ namespace RideShare.Droid
 			View view = inflater.Inflate (Resource.Layout.fragment_passenger_map, container, false);
 			AssignViews (view);
 
-			InitializerMap (savedInstanceState);
+			InitializeMap (savedInstanceState);
 
 			// set bindings
 			myLocationImage.Click += (sender, e) => MoveToLocation ();
@@ -170,7 +170,7 @@ namespace RideShare.Droid
 		{
 			base.OnStart ();
 
-			// InitializerMap leaves map null when the Maps view has none; the setup below is then
+			// InitializeMap leaves map null when the Maps view has none; the setup below is then
 			// skipped, so the timers never get their Elapsed handlers and GPS updates never start.
 			if (map == null) {
 				HUDControls.Instance.ShowAlertWithButton ("Google Play Services", "Please Install Google Play Services.", "OK", null);
@@ -254,13 +254,13 @@ namespace RideShare.Droid
 				// camera away from the chosen address.
 				isFromAddressResolution = true;
 
-				string Address = data.GetStringExtra (AddressResolutionActivity.SearchTermExtra);
+				string address = data.GetStringExtra (AddressResolutionActivity.SearchTermExtra);
 				// Missing coordinate extras fall back to 0, giving a pin at latitude 0, longitude
 				// 0.
 				this.locationPin = new LatLng (data.GetDoubleExtra (AddressResolutionActivity.LatitudeExtra, 0), data.GetDoubleExtra (AddressResolutionActivity.LongitudeExtra, 0));
 				ViewModel.CurrentLocation[0] = this.locationPin.Latitude;
 				ViewModel.CurrentLocation[1] = this.locationPin.Longitude;
-				ViewModel.AddressLabel = Address;
+				ViewModel.AddressLabel = address;
 			}
 		}
 
@@ -293,7 +293,7 @@ namespace RideShare.Droid
 			this.ViewModel.FindNearestDriversCommand.Execute (null).Subscribe ();
 		}
 
-		private void InitializerMap (Bundle savedInstanceState)
+		private void InitializeMap (Bundle savedInstanceState)
 		{
 			mapView.OnCreate (savedInstanceState);
 			map = mapView.Map;
@@ -485,7 +485,7 @@ namespace RideShare.Droid
 			if (map != null) map.MoveCamera (cameraUpdate);
 		}
 
-		private void FixBackgroudRepeat (View view)
+		private void FixBackgroundRepeat (View view)
 		{
 			var bg = view.Background;
 			if (bg != null) {

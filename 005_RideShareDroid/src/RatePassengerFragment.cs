@@ -20,7 +20,7 @@ namespace RideShare.Droid
 
 		View passengerInformationView;
 		TextView passengerNameTextView;
-		Button btsendRate;
+		Button sendRateButton;
 		RatingBar passengerRating;
 		ImageView passengerPicture;
 		bool shouldDismiss;
@@ -38,7 +38,7 @@ namespace RideShare.Droid
 
 			this.passengerInformationView = view.FindViewById<View> (Resource.Id.passengerInfoLayout);
 			this.passengerNameTextView = view.FindViewById<TextView> (Resource.Id.passengerNameView);
-			this.btsendRate = view.FindViewById<Button> (Resource.Id.btSendRate);
+			this.sendRateButton = view.FindViewById<Button> (Resource.Id.btSendRate);
 
 			this.passengerRating = view.FindViewById<RatingBar> (Resource.Id.passengerRatingView);
 			this.passengerPicture = view.FindViewById<ImageView> (Resource.Id.passengerProfPicView);
@@ -51,16 +51,16 @@ namespace RideShare.Droid
 			// only the selected stars.
 			stars.GetDrawable (2).SetColorFilter(Color.Orange, PorterDuff.Mode.SrcAtop);
 
-			this.bindViewModel ();
+			this.BindViewModel ();
 
 
 			return view;
 		}
-		void bindViewModel()
+		void BindViewModel()
 		{
 
 
-			btsendRate.Click += delegate(object sender, EventArgs e) {
+			sendRateButton.Click += delegate(object sender, EventArgs e) {
 
 
 				(this.Activity as Activities.DrawerActivity).SetDrawerEnabled (true);

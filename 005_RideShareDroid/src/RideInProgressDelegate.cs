@@ -48,9 +48,9 @@ namespace RideShare.Droid
 		public void DriverPositionEvent (Location driverPosition)
 		{
 			// A null position is passed to the map as a false flag.
-			var status = driverPosition != null;
+			var hasDriverPosition = driverPosition != null;
 			DriverPosition = driverPosition;
-			passengerMapFragment.UpdateDriverPosition (driverPosition, status);
+			passengerMapFragment.UpdateDriverPosition (driverPosition, hasDriverPosition);
 		}
 
 		public void DonationSuggestionReceived ()

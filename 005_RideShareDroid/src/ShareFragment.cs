@@ -168,13 +168,13 @@ namespace RideShare.Droid
 		/// </summary>
 		private void PublishFeedDialog()
 		{
-			Bundle feedParamas = new Bundle();
-			feedParamas.PutString ("link", null);
-			feedParamas.PutString ("description", ViewModel.ShareMessages.Facebook);
+			Bundle feedParams = new Bundle();
+			feedParams.PutString ("link", null);
+			feedParams.PutString ("description", ViewModel.ShareMessages.Facebook);
 
 			var session = Session.OpenActiveSessionFromCache(Activity); 
 
-			var feedDialog = (new WebDialog.FeedDialogBuilder (Activity, session, feedParamas)).Build ();
+			var feedDialog = (new WebDialog.FeedDialogBuilder (Activity, session, feedParams)).Build ();
 			feedDialog.Complete += ((object sender, WebDialog.CompleteEventArgs e) =>
 				{
 					if (e.Error == null)

@@ -33,7 +33,7 @@ namespace RideShare.Droid
 
 			var noButton = FindViewById<Button> (Resource.Id.NoButton);
 
-			noButton.Click += (a, d) => { 
+			noButton.Click += (sender, e) => { 
 
 				Intent newIntent = new Intent (this, typeof(NewUserActivity));
 				SetResult (Result.Ok, newIntent);

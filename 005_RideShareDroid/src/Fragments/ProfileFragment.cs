@@ -53,12 +53,12 @@ namespace RideShare.Droid.Fragments
 
 		
 
-			var wallet = mainView.FindViewById<RatingBar> (Resource.Id.ratings_bar);
+			var ratingBar = mainView.FindViewById<RatingBar> (Resource.Id.ratings_bar);
 			// The rating bar's progress drawable is assumed to be a layer list; layer 2 is the
 			// filled-star layer tinted yellow here.
-			var star = (LayerDrawable)wallet.ProgressDrawable;
-			var star1 = star.GetDrawable(2);
-			star1.SetColorFilter(Android.Graphics.Color.Yellow, Android.Graphics.PorterDuff.Mode.SrcAtop);
+			var stars = (LayerDrawable)ratingBar.ProgressDrawable;
+			var filledStars = stars.GetDrawable(2);
+			filledStars.SetColorFilter(Android.Graphics.Color.Yellow, Android.Graphics.PorterDuff.Mode.SrcAtop);
 
             RideShareApplication.currentActivity = Activity;
 
