@@ -90,7 +90,7 @@ namespace RideShare.Droid
 			RideShareApplication.currentActivity = Activity;
 			RideShareApplication.currentActivity.ActionBar.Title = "DRIVER MODE";
 
-			RideShare.Droid.RideShareApplication.CurrentDriverMap = this;
+			RideShareApplication.CurrentDriverMap = this;
 
 			// The map must exist before BindViewModel, because events bound there draw on it.
 			InitializeMap(savedInstanceState);
@@ -100,7 +100,7 @@ namespace RideShare.Droid
 			// Starts with the request panels hidden and the map cleared, whatever state the layout
 			// was inflated in.
 			HidePassengerInformation (this);
-			RideShare.Core.HUDControls.Instance.Dismiss ();
+			HUDControls.Instance.Dismiss ();
 			return view;
 		}
 

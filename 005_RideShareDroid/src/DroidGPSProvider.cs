@@ -60,7 +60,7 @@ namespace RideShare.Droid
                     this.droidGPSProvider.ELocationServicesDisabled(this, null);
                 }
 
-                RideShare.Core.HUDControls.Instance.ShowAlertWithButton("GPS Error",
+                HUDControls.Instance.ShowAlertWithButton("GPS Error",
                     "Could not enable GPS, please activate it in the Location Settings",
                     "OK",
                     OpenLocationSettings);
@@ -173,7 +173,7 @@ namespace RideShare.Droid
                     this.droidGPSProvider.ELocationServicesDisabled(this, null);
                 }
 
-                RideShare.Core.HUDControls.Instance.ShowAlertWithButton("GPS Error",
+                HUDControls.Instance.ShowAlertWithButton("GPS Error",
                     "Could not enable GPS, please activate it in the Location Settings",
                     "OK",
                     OpenLocationSettings);
@@ -192,7 +192,7 @@ namespace RideShare.Droid
         public event EventHandler<EventArgs> ELocationServicesDisabled;
         public event EventHandler<LocationUpdatedEventArgs> ELocationUpdated;
 
-        private DroidGPSProvider.DroidGPSJavaProvider javaGPSProvider;
+        private DroidGPSJavaProvider javaGPSProvider;
 
         private bool isDisposed;
 

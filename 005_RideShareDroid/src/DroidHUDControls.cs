@@ -195,7 +195,7 @@ namespace RideShare.Droid
         public void Dismiss ()
         {
             // Closes only the AndHUD overlay; alert dialogs are closed with DismissAlert.
-            AndHUD.Shared.Dismiss((Android.Content.Context)null);
+            AndHUD.Shared.Dismiss(null);
         }
 
         public void DismissAlert()

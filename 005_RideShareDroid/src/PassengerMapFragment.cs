@@ -274,7 +274,7 @@ namespace RideShare.Droid
 		{
 			switch (item.ItemId) {
 			case Resource.Id.option_claim_driver:
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).TurnOnDriverMode ();
+				(this.Activity as DrawerActivity).TurnOnDriverMode ();
 				return true;
 			default:
 				return false;
@@ -357,7 +357,7 @@ namespace RideShare.Droid
 			this.Activity.RunOnUiThread (() =>
 				{
 					droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.High);
-					(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled(false);
+					(this.Activity as DrawerActivity).SetDrawerEnabled(false);
 					this.SetHasOptionsMenu(false);
 					waitDriverLayout.Visibility = ViewStates.Gone;
 					driverInformationLayout.Visibility = ViewStates.Visible;
@@ -502,7 +502,7 @@ namespace RideShare.Droid
 		public void RideCancelled ()
 		{
 			this.Activity.RunOnUiThread (() => {
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled (true);
+				(this.Activity as DrawerActivity).SetDrawerEnabled (true);
 				ReturnRequestRideView ();
 				map.Clear ();
 				currentMarkers.Clear ();
@@ -513,7 +513,7 @@ namespace RideShare.Droid
 		public void DriverArrived()
 		{
 			this.Activity.RunOnUiThread (() => {
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled(false);
+				(this.Activity as DrawerActivity).SetDrawerEnabled(false);
 				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Medium);
 				SetMapInteractionsEnabled(false);
 				ViewModel.ETA = "Riding!";
@@ -524,7 +524,7 @@ namespace RideShare.Droid
 		{
 			this.Activity.RunOnUiThread (() => {
 				RideShareApplication.restoreState = false;
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled (false);
+				(this.Activity as DrawerActivity).SetDrawerEnabled (false);
 				droidGPSProvider.SetAccuracyLevel(GPSAccuracyLevel.Medium);
 				SetMapInteractionsEnabled(false);
 
@@ -568,7 +568,7 @@ namespace RideShare.Droid
 			RideShareApplication.restoreState = false;
 			this.Activity.RunOnUiThread (() => {
 				LanreLixSDK.Logger.Info("Starting the donation process");
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled(true);
+				(this.Activity as DrawerActivity).SetDrawerEnabled(true);
 				ReturnRequestRideView();
 				StartActivity(new Intent(Android.App.Application.Context, typeof(DonateAndRateActivity)));
 			});
@@ -577,7 +577,7 @@ namespace RideShare.Droid
 		public void NoDriversFound()
 		{
 			this.Activity.RunOnUiThread (() => {
-				(this.Activity as RideShare.Droid.Activities.DrawerActivity).SetDrawerEnabled (true);
+				(this.Activity as DrawerActivity).SetDrawerEnabled (true);
 				HandleShowRequestStatus(false);
 				autoRefreshTimer.Enabled = true;
 				HUDControls.Instance.DismissAlert ();

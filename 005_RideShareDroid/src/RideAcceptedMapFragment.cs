@@ -175,14 +175,14 @@ namespace RideShare.Droid
             if (this.ViewModel.RideOffer != null) {
                 // The passenger position is stored as a geohash. Decode returns latitude at index
                 // 0 and longitude at index 1.
-                var p = RideShare.Core.Geohash.Decode (this.ViewModel.RideOffer.OfferLocation);
+                var p = Geohash.Decode (this.ViewModel.RideOffer.OfferLocation);
                 this.passengerLocation = new LatLng (p[0], p[1]);
                 this.driverMarker = map?.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
                 this.passengerMarker = map?.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
                 droidImageLoader.GetImageBitmapFromUrl (ViewModel.RideOffer.PassengerPicture, passengerPicture);
 
             } else {
-                var p = RideShare.Core.Geohash.Decode (App.Instance.DriverMode.UnfinishedRide.RequestPosition);
+                var p = Geohash.Decode (App.Instance.DriverMode.UnfinishedRide.RequestPosition);
                 this.passengerLocation = new LatLng (p[0], p[1]);
                 this.driverMarker = map?.AddMarker(new MarkerOptions().SetPosition(driverLocation).InvokeIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_track_car)));
                 this.passengerMarker = map?.AddMarker(new MarkerOptions ().SetPosition (this.passengerLocation));
@@ -321,7 +321,7 @@ namespace RideShare.Droid
             gpsProvider.StartLocationUpdates ();
         }
 
-        void HandleELocationUpdated (object sender, RideShare.Core.LocationUpdatedEventArgs updateArguments)
+        void HandleELocationUpdated (object sender, LocationUpdatedEventArgs updateArguments)
         {
             // Reference equality only: the same Location instance delivered twice is ignored.
             if (object.ReferenceEquals (this.lastLocation, updateArguments.Location)) {
