@@ -121,6 +121,7 @@ namespace RideShare.Tests
 				var alex = world.Phone().SignedIn();
 				alex.WaitFor("ic_pin_car");
 				Request(alex);
+				RideHash(world, alex);
 				// No driver mode while a ride is requested: the switch goes back off.
 				Assert.Contains("DriverMode off", alex.Do("check DriverMode on"));
 				while (!alex.Do("tap cancelRequestRideButton").Contains("Are you sure you want to cancel this ride request?"))
